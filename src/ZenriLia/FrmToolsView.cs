@@ -1,0 +1,105 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace ZenriLia
+{
+    /// <summary>
+    /// Home page showing tools as large tiles in a grid.
+    /// </summary>
+    public class FrmToolsView : Form
+    {
+        private BrightIdeasSoftware.TreeListView.TreeRenderer treeRenderer1;
+        private ryControls.IconViewEx iconViewEx1;
+        private IContainer components = null;
+        public FrmToolsView()
+        {
+            InitializeComponent();
+
+  
+        }
+
+
+        private void FrmToolsView_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            // Only user-initiated closes are cancelled, so the home page stays open, while
+            // application exit, Windows shutdown and Task Manager closes still proceed.
+            if (e.CloseReason == CloseReason.UserClosing)
+            {
+                e.Cancel = true;
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows 窗体设计器生成的代码
+
+        /// <summary>
+        /// 设计器支持所需的方法 - 不要修改
+        /// 使用代码编辑器修改此方法的内容。
+        /// </summary>
+        private void InitializeComponent()
+        {
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmToolsView));
+            treeRenderer1 = new BrightIdeasSoftware.TreeListView.TreeRenderer();
+            iconViewEx1 = new ryControls.IconViewEx();
+            SuspendLayout();
+            // 
+            // treeRenderer1
+            // 
+            treeRenderer1.IsShowGlyphs = true;
+            treeRenderer1.IsShowLines = true;
+            treeRenderer1.UseTriangles = false;
+            // 
+            // iconViewEx1
+            // 
+            iconViewEx1.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+            iconViewEx1.BadgeListImage = (List<Image>)resources.GetObject("iconViewEx1.BadgeListImage");
+            iconViewEx1.HideSelection = false;
+            iconViewEx1.Icon = null;
+            iconViewEx1.IconSize = 64;
+            iconViewEx1.IsDrawGridLines = false;
+            iconViewEx1.IsDrawIcon = true;
+            iconViewEx1.Location = new Point(12, 12);
+            iconViewEx1.MultiSelect = false;
+            iconViewEx1.Name = "iconViewEx1";
+            iconViewEx1.OwnerDraw = true;
+            iconViewEx1.SelectedBorderColor = Color.FromArgb(229, 195, 101);
+            iconViewEx1.SelectedEndBackColor = Color.FromArgb(255, 236, 181);
+            iconViewEx1.SelectedForeColor = Color.Black;
+            iconViewEx1.SelectedStartBackColor = Color.FromArgb(255, 251, 237);
+            iconViewEx1.Size = new Size(812, 586);
+            iconViewEx1.TabIndex = 0;
+            iconViewEx1.TextHeight = 20;
+            iconViewEx1.TileSize = new Size(100, 100);
+            iconViewEx1.UseCompatibleStateImageBehavior = false;
+            iconViewEx1.View = View.Tile;
+            // 
+            // FrmToolsView
+            // 
+            AutoScaleDimensions = new SizeF(6F, 12F);
+            AutoScaleMode = AutoScaleMode.Font;
+            ClientSize = new Size(836, 610);
+            Controls.Add(iconViewEx1);
+            Name = "FrmToolsView";
+            Text = "首页";
+            FormClosing += FrmToolsView_FormClosing;
+            ResumeLayout(false);
+        }
+
+        #endregion
+
+
+
+
+
+    }
+}
