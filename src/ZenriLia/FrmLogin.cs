@@ -1,8 +1,6 @@
 using ryCommon;
 using ryControls;
-using ryDa;
 using RyHardWare;
-using RyModule;
 using RyWeb;
 using rySafe;
 using System;

@@ -1,7 +1,4 @@
 using ryCommon;
-using ryEasySql;
-using ryEasySql.MsSql;
-using ryEasySql.SqLite;
 using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -1,4 +1,3 @@
-using ryEasySql;
 
 namespace ZenriLia.Config
 {

@@ -1,7 +1,4 @@
 using ZenriLia.Config;
-using ZenriLia.Credentials;
-using ZenriLia.DbOp.Data;
-using static ZenriLia.DbOp.FrmContrast;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement;
 
 namespace ZenriLia.DbOp
