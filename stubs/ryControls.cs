@@ -201,6 +201,20 @@ namespace ryControls
         public Color SelectedStartBackColor { get; set; } = Color.AliceBlue;
         public int TextHeight { get; set; } = 20;
 
+        // Without visual styles Mono lays tiles out as large icons sized by the image list: a blank
+        // list of nearly the tile's size gives each item the whole tile to be drawn in and clicked.
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            if (LargeImageList == null)
+            {
+                LargeImageList = new ImageList
+                {
+                    ImageSize = new Size(Math.Min(256, TileSize.Width - 4), Math.Min(256, Math.Max(1, TileSize.Height - TextHeight - 4)))
+                };
+            }
+            base.OnHandleCreated(e);
+        }
+
         // The whole view is repainted, so a tile never keeps an old selection colour.
         protected override void OnSelectedIndexChanged(EventArgs e)
         {

@@ -109,6 +109,7 @@ namespace ZenriLia
                                 ini.DelKey("User", "id");
                                 Public_Config.IsAutoLogin = 0;
                             }
+                            SaveCompany();
                             DialogResult = System.Windows.Forms.DialogResult.OK;
                         }));
                     }
@@ -134,6 +135,25 @@ namespace ZenriLia
             {
                 EndLoginUI();
             }
+        }
+        /// <summary>
+        /// 记录登陆成功的公司,供公司编号输入框提示
+        /// </summary>
+        private void SaveCompany()
+        {
+            string file = Soft_ConstInfo.UserDataFolder + "\\Login_Company.dat";
+            var json = new Json(RyFiles.ReadAllText(file));
+            JArray jarr = json.GetJsonValue("datas", new JArray());
+            for (int i = jarr.Count - 1; i >= 0; i--)
+            {
+                if (jarr[i].GetValue("CompanyId", "") == Public_Config.CompanySN)
+                {
+                    jarr.RemoveAt(i);
+                }
+            }
+            jarr.Add(new JObject() { ["CompanyId"] = Public_Config.CompanySN, ["CompanyName"] = Public_Config.CompanyName });
+            json.SetJsonValue("datas", jarr);
+            File.WriteAllText(file, json.Text);
         }
         /// <summary>
         /// 结束登陆操作

@@ -1,7 +1,11 @@
+using FennoNo;
+using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using ZenriLia.Config;
+using ZenriLia.DbOp.Mdi.Company;
 
 namespace ZenriLia
 {
@@ -17,7 +21,64 @@ namespace ZenriLia
         {
             InitializeComponent();
 
-  
+            AddTool("公司信息", new FormPram() { Type = typeof(FrmCompanyInfo) });
+        }
+
+        /// <summary>
+        /// 添加一个工具图标
+        /// </summary>
+        private void AddTool(string title, FormPram pram)
+        {
+            pram.Title = title;
+            iconViewEx1.Items.Add(new ListViewItem(title) { Tag = pram });
+        }
+
+        private void IconViewEx1_ItemActivate(object sender, EventArgs e)
+        {
+            if (iconViewEx1.SelectedItems.Count > 0)
+            {
+                OpenTool((FormPram)iconViewEx1.SelectedItems[0].Tag);
+            }
+        }
+
+        /// <summary>
+        /// 打开工具:对话框模式打开,页面以选项卡打开,已打开的页面提到前面
+        /// </summary>
+        public void OpenTool(FormPram pram)
+        {
+            if (typeof(SKinForm).IsAssignableFrom(pram.Type))
+            {
+                SKinForm dialog = (SKinForm)Activator.CreateInstance(pram.Type);
+                dialog.GetInfo(dialog.selectId);
+                dialog.ShowDialog();
+                dialog.Dispose();
+                return;
+            }
+            SkinMdiForm main = (SkinMdiForm)this.MdiParent;
+            foreach (Form child in main.MdiChildren)
+            {
+                if (pram.Report != null ? FormPram.GetReport(child) == pram.Report : child.Tag == pram)
+                {
+                    main.ActivateMdiChildForm(child);
+                    return;
+                }
+            }
+            Form form;
+            if (pram.Report != null)
+            {
+                form = new FrmReport(pram.Report);
+            }
+            else if (pram.StartParam != null)
+            {
+                form = (Form)Activator.CreateInstance(pram.Type, pram.StartParam as object[] ?? new[] { pram.StartParam });
+            }
+            else
+            {
+                form = (Form)Activator.CreateInstance(pram.Type);
+            }
+            form.Tag = pram;
+            form.Text = pram.Title;
+            main.CreateNewChild(form);
         }
 
 
@@ -82,6 +143,7 @@ namespace ZenriLia
             iconViewEx1.TileSize = new Size(100, 100);
             iconViewEx1.UseCompatibleStateImageBehavior = false;
             iconViewEx1.View = View.Tile;
+            iconViewEx1.ItemActivate += IconViewEx1_ItemActivate;
             // 
             // FrmToolsView
             // 
