@@ -95,6 +95,18 @@ namespace ryControls
 
     public class RyComboBox : ComboBox
     {
+        // The designer turns owner drawing on: each item is drawn as plain text.
+        protected override void OnDrawItem(DrawItemEventArgs e)
+        {
+            e.DrawBackground();
+            if (e.Index >= 0)
+            {
+                TextRenderer.DrawText(e.Graphics, GetItemText(Items[e.Index]), Font, e.Bounds, e.ForeColor,
+                    TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
+            }
+            e.DrawFocusRectangle();
+            base.OnDrawItem(e);
+        }
     }
 
     public class DateTimePickerEX : DateTimePicker

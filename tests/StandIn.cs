@@ -86,6 +86,69 @@ namespace ZenriLia.Tests
     }
 
     /// <summary>
+    /// Acts on each form of type T that the program shows while this lives, from the message loop
+    /// (so also inside the program's modal ShowDialog calls).
+    /// </summary>
+    public sealed class WhenShown<T> : IDisposable where T : Form
+    {
+        private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer() { Interval = 50 };
+        private readonly List<Form> handled = new List<Form>();
+
+        public WhenShown(Action<T> act)
+        {
+            timer.Tick += (s, e) =>
+            {
+                foreach (T form in Application.OpenForms.OfType<T>().ToList())
+                {
+                    if (form.Visible && !handled.Contains(form))
+                    {
+                        handled.Add(form);
+                        act(form);
+                    }
+                }
+            };
+            timer.Start();
+        }
+
+        public int Count => handled.Count;
+
+        public void Dispose()
+        {
+            timer.Dispose();
+        }
+    }
+
+    public static class Ui
+    {
+        public static TControl Find<TControl>(Control parent, string name) where TControl : Control
+        {
+            return (TControl)parent.Controls.Find(name, true).Single();
+        }
+
+        public static void Click(Control parent, string name)
+        {
+            Find<Button>(parent, name).PerformClick();
+        }
+
+        /// <summary>
+        /// Presses the "…" button of a DoubleText pick box.
+        /// </summary>
+        public static void Pick(Control parent, string name)
+        {
+            Find<Control>(parent, name).Controls.OfType<Button>().Single().PerformClick();
+        }
+
+        /// <summary>
+        /// The list items of a list page whose row has the given value in the given column.
+        /// </summary>
+        public static ListViewItem Row(Control page, string column, string value)
+        {
+            var list = Find<ListView>(page, "LvView");
+            return list.Items.Cast<ListViewItem>().FirstOrDefault(i => ((System.Data.DataRow)i.Tag)[column].ToString() == value);
+        }
+    }
+
+    /// <summary>
     /// Answers every message box the program opens while it lives (FennoNo's box and WinForms'
     /// MessageBox), keeping their titles and texts, so that no test waits on a modal box. FennoNo's
     /// box gets its first button (确定, 是) or, with yes false, its second.

@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using ZenriLia.Config;
+using ZenriLia.DbOp;
 using ZenriLia.DbOp.Mdi.Company;
 
 namespace ZenriLia
@@ -21,6 +22,17 @@ namespace ZenriLia
         {
             InitializeComponent();
 
+            AddTool("人员管理", new FormPram() { Type = typeof(FrmPersonView) });
+            AddTool("研发项目", new FormPram()
+            {
+                Type = typeof(FrmDataView),
+                StartParam = new object[] { "RDView", typeof(FrmAddRD), new[] {
+                    new ColumnInfo { Id = "SN", Text = "项目编号", Width = 100 },
+                    new ColumnInfo { Id = "Name", Text = "项目名称", Width = 200 },
+                    new ColumnInfo { Id = "dform", Text = "研发形式", Width = 100 },
+                    new ColumnInfo { Id = "weight", Text = "权重", Width = 60 },
+                    new ColumnInfo { Id = "Des", Text = "备注", Width = 200 } } }
+            });
             AddTool("公司信息", new FormPram() { Type = typeof(FrmCompanyInfo) });
         }
 

@@ -176,7 +176,7 @@ namespace ZenriLia.DbOp
             {
                 // Inverse of the -1 day in GetInfo: the last working day 2023-06-30 is sent as the
                 // midnight of 2023-07-01.
-                args += "&resign=" + this.DtResignTime.Value.Date.AddDays(1).ToInt64();
+                args += "&ResignTime=" + this.DtResignTime.Value.Date.AddDays(1).ToInt64();
             }
             var result = API.PostUser(args);
             if (result.IsOK)

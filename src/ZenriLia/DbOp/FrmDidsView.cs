@@ -1,12 +1,29 @@
-using System.Windows.Forms;
+using ryCommon;
+using System.Linq;
+using ZenriLia.Config;
 
 namespace ZenriLia.DbOp
 {
     /// <summary>
-    /// 部门选择
+    /// 选择部门
     /// </summary>
-    public class FrmDidsView : Form
+    public class FrmDidsView : FrmDataView
     {
-        public DidInfo SelectedDid { get; private set; }
+        public FrmDidsView() : base("DidsView", null, new[]
+        {
+            new ColumnInfo { Id = "name", Text = "部门", Width = 150 },
+            new ColumnInfo { Id = "didType", Text = "类型", Width = 100 },
+        })
+        {
+            this.SelectedMode = 1;
+            this.Text = "选择部门";
+        }
+
+        public DidInfo SelectedDid => SelectedRows.Select(row => new DidInfo()
+        {
+            Id = row["id"].ToInt(),
+            Name = row["name"].ToString(),
+            DidType = row["didType"].ToString()
+        }).FirstOrDefault();
     }
 }
