@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using ZenriLia.Config;
 using ZenriLia.DbOp;
 using ZenriLia.DbOp.Mdi.Company;
+using ZenriLia.DbOp.Mdi.Kaoqin;
 
 namespace ZenriLia
 {
@@ -33,6 +34,24 @@ namespace ZenriLia
                     new ColumnInfo { Id = "weight", Text = "权重", Width = 60 },
                     new ColumnInfo { Id = "Des", Text = "备注", Width = 200 } } }
             });
+            AddTool("年度金额预测", new FormPram()
+            {
+                Type = typeof(FrmDataView),
+                StartParam = new object[] { "YearYuce", typeof(FrmAddYearYuce), new[] {
+                    new ColumnInfo { Id = "Year", Text = "年份", Width = 100 },
+                    new ColumnInfo { Id = "Des", Text = "备注", Width = 300 } } }
+            });
+            AddTool("月度金额预测", new FormPram() { Type = typeof(FrmAddMonthYuce) });
+            AddTool("设备研发占比", new FormPram()
+            {
+                Type = typeof(FrmDataView),
+                StartParam = new object[] { "DevicesView", typeof(FrmEditDevicesZJ), new[] {
+                    new ColumnInfo { Id = "name", Text = "资产名称", Width = 150 },
+                    new ColumnInfo { Id = "model", Text = "规格型号", Width = 150 },
+                    new ColumnInfo { Id = "Type", Text = "类型", Width = 100 },
+                    new ColumnInfo { Id = "Des", Text = "备注", Width = 200 } } }
+            });
+            AddTool("设备考勤生成", new FormPram() { Type = typeof(FrmAutoCreateDeviceKQ) });
             AddTool("公司信息", new FormPram() { Type = typeof(FrmCompanyInfo) });
         }
 
