@@ -50,7 +50,7 @@ namespace ZenriLia.DbOp.Mdi.Kaoqin
         /// </summary>
         bool isExit = false;
 
-        string GetJson(List<DeviceKQ_Item_Info> list)
+        internal static string GetJson(List<DeviceKQ_Item_Info> list)
         {
             JArray j = new JArray();
             for (int i = 0; i < list.Count; i++)
@@ -84,7 +84,7 @@ namespace ZenriLia.DbOp.Mdi.Kaoqin
         /// Totals the month's hours per project SN as hours × share × YF_Percent. Example: projects
         /// A;B with weights 2;1 (total 3), 8 shift hours and YF_Percent 0.5 give A 2.67 and B 1.33.
         /// </summary>
-        string GetRdJson(List<DeviceKQ_Item_Info> list)
+        internal static string GetRdJson(List<DeviceKQ_Item_Info> list)
         {
             JArray j = new JArray();
             Dictionary<string, double> dic = new Dictionary<string, double>();
@@ -152,6 +152,104 @@ namespace ZenriLia.DbOp.Mdi.Kaoqin
             });
             return str;
         }
+        /// <summary>
+        /// A month's days from a stored kq_json, with YF_Percent set on each. Days the JSON lacks
+        /// are blank: no work type, no projects, no hours.
+        /// </summary>
+        internal static List<DeviceKQ_Item_Info> LoadDays(string kq_json, int daysOfMonth, double YF_Percent)
+        {
+            List<DeviceKQ_Item_Info> list = new List<DeviceKQ_Item_Info>();
+            Dictionary<int, DeviceKQ_Item_Info> dic = new Dictionary<int, DeviceKQ_Item_Info>();
+            var array = kq_json.Length == 0 ? new JArray() : JArray.Parse(kq_json);
+            for (int j = 0; j < array.Count; j++)
+            {
+                var item = array[j];
+
+                int day = item.GetValue("day", 0);
+                string gz1 = item.GetValue("gz1", "");
+                string gz2 = item.GetValue("gz2", "");
+                // A later entry for the same day replaces an earlier
+                // one. Days beyond the month length are dropped by the
+                // fill loop below.
+                dic[day] = new DeviceKQ_Item_Info()
+                {
+                    GZ1 = gz1,
+                    GZ2 = gz2,
+                    GZ1_RD = item.GetValue("gz1_rd", ""),
+                    GZ2_RD = item.GetValue("gz2_rd", ""),
+                    GZ1_Hours = item.GetValue("gz1_hours", 0),
+                    GZ2_Hours = item.GetValue("gz2_hours", 0),
+                    GZ1_RD_Weight = item.GetValue("gz1_rd_weight", ""),
+                    GZ2_RD_Weight = item.GetValue("gz2_rd_weight", ""),
+                    GZ1_RD_TotalWeight = item.GetValue("gz1_total_weight", 0.0),
+                    GZ2_RD_TotalWeight = item.GetValue("gz2_total_weight", 0.0),
+                    Day = day,
+                    YF_Percent = YF_Percent
+                };
+            }
+            //不存在的则补充
+            for (int day = 0; day < daysOfMonth; day++)
+            {
+                if (dic.ContainsKey(day + 1))
+                {
+                    list.Add(dic[day + 1]);
+                }
+                else
+                {
+                    list.Add(new DeviceKQ_Item_Info()
+                    {
+                        GZ1 = "",
+                        GZ2 = "",
+                        GZ1_RD = "",
+                        GZ2_RD = "",
+                        GZ1_Hours = 0,
+                        GZ2_Hours = 0,
+                        Day = day + 1,
+                        YF_Percent = YF_Percent
+                    });
+                }
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// The month's kq_json, rd_json and totals as post arguments, shared by device and person
+        /// attendance.
+        /// </summary>
+        internal static string GetKqArgs(List<DeviceKQ_Item_Info> list)
+        {
+            //统计数据
+            //统计总工作天数 2道工序的工作天数
+            int totaltime = 0;
+            //统计总工作小时
+            int totalhours = 0;
+            int rd_days = 0;
+            double rd_hours = 0;
+            for(int j=0;j<list.Count;j++)
+            {
+                var item = list[j];
+                // A day counts once even when both shifts have hours.
+                if (item.GZ1_Hours > 0 || item.GZ2_Hours > 0)
+                    totaltime++;
+                if (item.GZ1_Hours > 0 || item.GZ2_Hours > 0)
+                    totalhours += item.GZ1_Hours + item.GZ2_Hours;
+                if (item.GZ1_RD.Length > 0 || item.GZ2_RD.Length > 0)
+                    rd_days++;
+                // Because each shift's project shares sum to 1, yf_hours matches
+                // the total of the hours in rd_json.
+                if (item.GZ1_RD.Length > 0)
+                {
+                    rd_hours += item.GZ1_Hours * item.YF_Percent;
+                }
+                if (item.GZ2_RD.Length > 0)
+                    rd_hours += item.GZ2_Hours * item.YF_Percent;
+            }
+            return "&kq_json=" + RyWeb.WebDecode.Escape( GetJson(list))
+                + "&rd_json=" + RyWeb.WebDecode.Escape(GetRdJson(list))
+                + "&work_days=" + totaltime+"&work_hours="+ totalhours
+                + "&yf_days=" + rd_days + "&yf_hours=" + rd_hours;
+        }
+
         private void BtnCreate_Click(object sender, EventArgs e)
         {
             // A click while running only requests a stop. The button stays in the stopping state
@@ -286,72 +384,7 @@ namespace ZenriLia.DbOp.Mdi.Kaoqin
                                         break;
                                     }
                                     id = d["id"].ToInt();
-                                    if (d["kq_json"].ToString().Length == 0)
-                                    {
-                                        for (int day = 0; day < daysOfMonth; day++)
-                                        {
-                                            list.Add(new DeviceKQ_Item_Info()
-                                            {
-                                                GZ1 =  "",
-                                                GZ2 =  "",
-                                                GZ1_RD = "",
-                                                GZ2_RD = "",
-                                                GZ1_Hours = 0,
-                                                GZ2_Hours = 0,
-                                                Day = day + 1,
-                                                YF_Percent = YF_Percent
-                                            });
-                                        }
-                                    }
-                                    else
-                                    {
-                                        var array = JArray.Parse(d["kq_json"].ToString());
-                                        Dictionary<int, DeviceKQ_Item_Info> dic = new Dictionary<int, DeviceKQ_Item_Info>();
-                                        for (int j = 0; j < array.Count; j++)
-                                        {
-                                            var item = array[j];
-
-                                            int day = item.GetValue("day", 0);
-                                            string gz1 = item.GetValue("gz1", "");
-                                            string gz2 = item.GetValue("gz2", "");
-                                            // A later entry for the same day replaces an earlier
-                                            // one. Days beyond the month length are dropped by the
-                                            // fill loop below.
-                                            dic[day] = new DeviceKQ_Item_Info()
-                                            {
-                                                GZ1 = gz1,
-                                                GZ2 = gz2,
-                                                GZ1_RD = item.GetValue("gz1_rd", ""),
-                                                GZ2_RD = item.GetValue("gz2_rd", ""),
-                                                GZ1_Hours = item.GetValue("gz1_hours", 0),
-                                                GZ2_Hours = item.GetValue("gz2_hours", 0),
-                                                GZ1_RD_Weight = item.GetValue("gz1_rd_weight", ""),
-                                                GZ2_RD_Weight = item.GetValue("gz2_rd_weight", ""),
-                                                GZ1_RD_TotalWeight = item.GetValue("gz1_total_weight", 0.0),
-                                                GZ2_RD_TotalWeight = item.GetValue("gz2_total_weight", 0.0),
-                                                Day = day,
-                                                YF_Percent = YF_Percent
-                                            };
-                                        }
-                                        //不存在的则补充
-                                        for (int day = 0; day < daysOfMonth; day++)
-                                        {
-                                            if (dic.ContainsKey(day + 1))
-                                            {
-                                                list.Add(dic[day + 1]);
-                                            }
-                                            else
-                                            {
-                                                list.Add(new DeviceKQ_Item_Info()
-                                                {
-                                                    GZ1 =  "",
-                                                    GZ2 =  "",
-                                                    Day = day + 1,
-                                                    YF_Percent = YF_Percent
-                                                });
-                                            }
-                                        }
-                                    }
+                                    list.AddRange(LoadDays(d["kq_json"].ToString(), daysOfMonth, YF_Percent));
                                 }
                                 if (is_break)
                                     continue;
@@ -361,20 +394,7 @@ namespace ZenriLia.DbOp.Mdi.Kaoqin
                             if(!isadded)
                             {
                                 //设备未启用，创建默认值
-                                for (int day = 0; day < daysOfMonth; day++)
-                                {
-                                    list.Add(new DeviceKQ_Item_Info()
-                                    {
-                                        GZ1 = "",
-                                        GZ2 = "",
-                                        GZ1_RD = "",
-                                        GZ2_RD = "",
-                                        GZ1_Hours = 0,
-                                        GZ2_Hours = 0,
-                                        Day = day + 1,
-                                        YF_Percent = 1
-                                    });
-                                }
+                                list.AddRange(LoadDays("", daysOfMonth, 1));
                             }
                             //生成数据
                             var res4 = API.PostUser("api=RDView&model_type=getlist&name=&getall=1");
@@ -444,38 +464,9 @@ namespace ZenriLia.DbOp.Mdi.Kaoqin
                             // half-generated month is never posted.
                             if (isExit)
                                 break;
-                            //统计数据
-                            //统计总工作天数 2道工序的工作天数
-                            int totaltime = 0;
-                            //统计总工作小时
-                            int totalhours = 0;
-                            int rd_days = 0;
-                            double rd_hours = 0;
-                            for(int j=0;j<list.Count;j++)
-                            {
-                                var item = list[j];
-                                // A day counts once even when both shifts have hours.
-                                if (item.GZ1_Hours > 0 || item.GZ2_Hours > 0)
-                                    totaltime++;
-                                if (item.GZ1_Hours > 0 || item.GZ2_Hours > 0)
-                                    totalhours += item.GZ1_Hours + item.GZ2_Hours;
-                                if (item.GZ1_RD.Length > 0 || item.GZ2_RD.Length > 0)
-                                    rd_days++;
-                                // Because each shift's project shares sum to 1, yf_hours matches
-                                // the total of the hours in rd_json.
-                                if (item.GZ1_RD.Length > 0)
-                                {
-                                    rd_hours += item.GZ1_Hours * item.YF_Percent;
-                                }
-                                if (item.GZ2_RD.Length > 0)
-                                    rd_hours += item.GZ2_Hours * item.YF_Percent;
-                            }
                             //保存数据
                             getUrl = "api=DeviceKqView&model_type=edit&id=" + id + "&isadd=" + (id == 0 ? 1 : 0)+ "&DeviceId=" + deviceid+ "&year=" + Year + "&month=" + m
-                                + "&kq_json=" + RyWeb.WebDecode.Escape( GetJson(list))
-                                + "&rd_json=" + RyWeb.WebDecode.Escape(GetRdJson(list))
-                                + "&work_days=" + totaltime+"&work_hours="+ totalhours
-                                + "&yf_days=" + rd_days + "&yf_hours=" + rd_hours
+                                + GetKqArgs(list)
                                 + "&Des=" + RyWeb.WebDecode.Escape("");
 
                             var res = API.PostUser(getUrl);//考勤
