@@ -52,6 +52,7 @@ namespace ZenriLia
                     new ColumnInfo { Id = "Des", Text = "备注", Width = 200 } } }
             });
             AddTool("设备考勤生成", new FormPram() { Type = typeof(FrmAutoCreateDeviceKQ) });
+            AddTool("税法科目转换表", new FormPram() { Type = typeof(FrmKMConvertView) });
             AddTool("公司信息", new FormPram() { Type = typeof(FrmCompanyInfo) });
         }
 
