@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using ZenriLia.Config;
 using ZenriLia.DbOp;
+using ZenriLia.DbOp.Mdi;
 using ZenriLia.DbOp.Mdi.Company;
 using ZenriLia.DbOp.Mdi.Kaoqin;
 
@@ -54,6 +55,10 @@ namespace ZenriLia
             AddTool("设备考勤生成", new FormPram() { Type = typeof(FrmAutoCreateDeviceKQ) });
             AddTool("税法科目转换表", new FormPram() { Type = typeof(FrmKMConvertView) });
             AddTool("公司信息", new FormPram() { Type = typeof(FrmCompanyInfo) });
+            foreach (IReport report in new IReport[] { new GZ_Total_Report(), new GZFL_Report(), new GZFP_Report(), new CHUKU_Report(), new AccountBookFP_Report() })
+            {
+                AddTool(report.Name, new FormPram() { Type = typeof(FrmReport), Report = report });
+            }
         }
 
         /// <summary>
