@@ -59,6 +59,10 @@ namespace ZenriLia
             {
                 AddTool(report.Name, new FormPram() { Type = typeof(FrmReport), Report = report });
             }
+            foreach (IImportExcel import in new IImportExcel[] { new CL_Import(), new DeviceUse_Import(), new DevicesZJ_Import(), new Devices_Import(), new Gongzi_Import(), new MonthAccount_Import(), new YearYuce_Import() })
+            {
+                AddTool(import.Name, new FormPram() { Type = typeof(FrmImportExcel), StartParam = import });
+            }
         }
 
         /// <summary>
