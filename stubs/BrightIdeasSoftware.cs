@@ -71,9 +71,7 @@ namespace BrightIdeasSoftware
         public enum CellEditActivateMode
         {
             None,
-            SingleClick,
-            DoubleClick,
-            F2Only
+            SingleClick
         }
 
         private int rowHeight = -1;
@@ -349,31 +347,6 @@ namespace BrightIdeasSoftware
             if (CellEditActivation == CellEditActivateMode.SingleClick && e.Button == MouseButtons.Left)
             {
                 EditCellAt(e.Location);
-            }
-        }
-
-        protected override void OnMouseDoubleClick(MouseEventArgs e)
-        {
-            base.OnMouseDoubleClick(e);
-            if (CellEditActivation == CellEditActivateMode.DoubleClick && e.Button == MouseButtons.Left)
-            {
-                EditCellAt(e.Location);
-            }
-        }
-
-        protected override void OnKeyDown(KeyEventArgs e)
-        {
-            base.OnKeyDown(e);
-            if (e.KeyCode == Keys.F2 && CellEditActivation != CellEditActivateMode.None && FocusedItem != null)
-            {
-                for (int i = 0; i < Columns.Count; i++)
-                {
-                    if (Columns[i] is OLVColumn column && column.IsEditable)
-                    {
-                        StartCellEdit(FocusedItem, i);
-                        break;
-                    }
-                }
             }
         }
 

@@ -11,11 +11,7 @@ namespace MGdu.WinFormUI.MyGraphics
     public enum RoundStyle
     {
         None,
-        All,
-        Left,
-        Right,
-        Top,
-        Bottom
+        All
     }
 }
 
@@ -240,12 +236,6 @@ namespace MGdu.WinFormUI
             return new Rectangle(tab.Right - 18, tab.Top + (tab.Height - 16) / 2, 16, 16);
         }
 
-        private Rectangle NewTabBounds(List<Rectangle> tabRects)
-        {
-            int left = tabRects.Count > 0 ? tabRects[tabRects.Count - 1].Right + 4 : BarBounds.Left;
-            return new Rectangle(left, BarBounds.Top + (BarBounds.Height - 20) / 2, 20, 20);
-        }
-
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
@@ -278,11 +268,6 @@ namespace MGdu.WinFormUI
                         TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine);
                 }
             }
-            if (theme.Mdi_ShowNewTabBtn)
-            {
-                TextRenderer.DrawText(g, "+", Font, NewTabBounds(rects), ForeColor,
-                    TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine);
-            }
             g.ResetClip();
         }
 
@@ -311,10 +296,6 @@ namespace MGdu.WinFormUI
                     ActivateMdiChildForm(children[i]);
                 }
                 return;
-            }
-            if (theme.Mdi_ShowNewTabBtn && NewTabBounds(rects).Contains(e.Location))
-            {
-                MdiNewTabButtonClick?.Invoke(this, EventArgs.Empty);
             }
         }
     }
