@@ -59,16 +59,13 @@ namespace Chromium.WebBrowser
 
         public static CfxBrowserSettings DefaultBrowserSettings { get; } = new CfxBrowserSettings();
 
-        internal static bool Initialized { get; private set; }
-
+        // There is no engine to start or stop.
         public static void Initialize()
         {
-            Initialized = true;
         }
 
         public static void Shutdown()
         {
-            Initialized = false;
         }
 
         public JSInvokeMode RemoteCallbackInvokeMode { get; set; }
