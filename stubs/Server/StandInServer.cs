@@ -199,12 +199,16 @@ namespace Server
                 case "delkmconvert":
                     return DelRow(Table("KMConvert"), form.Get("id"));
             }
+            string modelType = (form.Get("model_type") ?? "").ToLowerInvariant();
+            if (modelType == "import")
+            {
+                return Import(api, form);
+            }
             JObject table = Table(api);
             if (table == null)
             {
                 return Result(ResultVar.json_APIUnFound, "接口不存在");
             }
-            string modelType = (form.Get("model_type") ?? "").ToLowerInvariant();
             switch (modelType)
             {
                 case "getlist":
@@ -371,15 +375,7 @@ namespace Server
             }
             else
             {
-                List<string> keys = table["keys"].Values<string>().ToList();
-                if (keys.Count > 0)
-                {
-                    row = Rows(table).FirstOrDefault(r => keys.All(k => Same(Value(r, k), ValueOf(values, k))));
-                }
-                if (row == null)
-                {
-                    row = NewRow(table);
-                }
+                row = KeyedRow(table, table["keys"].Values<string>(), k => ValueOf(values, k));
             }
             foreach (KeyValuePair<string, string> v in values)
             {
@@ -439,7 +435,7 @@ namespace Server
         {
             string sn = form.Get("rd_sn") ?? "";
             decimal hours = 0;
-            foreach (KeyValuePair<string, decimal> entry in RdHours(MonthRows("DeviceKqView", form)))
+            foreach (KeyValuePair<string, decimal> entry in RdHours(MonthRows("DeviceKqView", form.Get("year"), form.Get("month"))))
             {
                 if (entry.Key == sn)
                 {
@@ -453,17 +449,20 @@ namespace Server
 
         private JObject UseRDList(Form form)
         {
+            JObject reply = Result(ResultVar.json_Success, "success");
+            reply["datas"] = new JArray(RDList(form.Get("year"), form.Get("month")).Select(sn => new JObject { ["SN"] = sn }));
+            return reply;
+        }
+
+        /// <summary>The SNs of the projects with device hours in that month, in order.</summary>
+        private List<string> RDList(string year, string month)
+        {
             Dictionary<string, decimal> totals = new Dictionary<string, decimal>();
-            foreach (KeyValuePair<string, decimal> entry in RdHours(MonthRows("DeviceKqView", form)))
+            foreach (KeyValuePair<string, decimal> entry in RdHours(MonthRows("DeviceKqView", year, month)))
             {
                 totals[entry.Key] = (totals.TryGetValue(entry.Key, out decimal h) ? h : 0) + entry.Value;
             }
-            JObject reply = Result(ResultVar.json_Success, "success");
-            reply["datas"] = new JArray(totals.Where(t => t.Value > 0)
-                .Select(t => t.Key)
-                .OrderBy(sn => sn, StringComparer.Ordinal)
-                .Select(sn => new JObject { ["SN"] = sn }));
-            return reply;
+            return totals.Where(t => t.Value > 0).Select(t => t.Key).OrderBy(sn => sn, StringComparer.Ordinal).ToList();
         }
 
         private JObject GetYFMoney(Form form)
@@ -474,7 +473,7 @@ namespace Server
                 .Where(r => Same(Value(r, "year"), year) && Same(Value(r, "Month"), month))
                 .ToList();
             SortedDictionary<string, decimal> money = new SortedDictionary<string, decimal>(StringComparer.Ordinal);
-            foreach (JObject row in MonthRows("KqView", form))
+            foreach (JObject row in MonthRows("KqView", year, month))
             {
                 decimal yfHours = ParseDecimal(Value(row, "yf_hours"));
                 if (yfHours == 0)
@@ -510,7 +509,7 @@ namespace Server
             if (isAdd)
             {
                 row = NewRow(table);
-                SetValue(row, "AddTime", ((long)(DateTime.Now - new DateTime(1970, 1, 1)).TotalSeconds).ToString());
+                SetValue(row, "AddTime", Seconds(DateTime.Now));
             }
             else
             {
@@ -534,12 +533,10 @@ namespace Server
             return reply;
         }
 
-        /// <summary>The rows of a table whose year and month equal the call's year and month.</summary>
-        private IEnumerable<JObject> MonthRows(string tableName, Form form)
+        /// <summary>The rows of a table whose year and month equal the given ones.</summary>
+        private IEnumerable<JObject> MonthRows(string tableName, string year, string month)
         {
-            string year = form.Get("year") ?? "";
-            string month = form.Get("month") ?? "";
-            return Rows(Table(tableName)).Where(r => Same(Value(r, "year"), year) && Same(Value(r, "month"), month)).ToList();
+            return Rows(Table(tableName)).Where(r => Same(Value(r, "year"), year ?? "") && Same(Value(r, "month"), month ?? "")).ToList();
         }
 
         /// <summary>The (rdsn, hours) entries of the rows' rd_json; rows whose rd_json is not a JSON array are skipped.</summary>
@@ -567,6 +564,152 @@ namespace Server
 
         #endregion
 
+        #region 导入
+
+        /// <summary>
+        /// One sheet row of an import layout, posted under the layout's column Ids as the sheet gives
+        /// them (amounts in yuan, dates as text), turned into the rows the client reads.
+        /// </summary>
+        private JObject Import(string api, Form form)
+        {
+            Dictionary<string, string> given = form.Pairs
+                .Where(p => !EditParams.Contains(p.Key, StringComparer.OrdinalIgnoreCase))
+                .GroupBy(p => p.Key, StringComparer.OrdinalIgnoreCase)
+                .ToDictionary(g => g.Key, g => g.Last().Value, StringComparer.OrdinalIgnoreCase);
+            string year = form.Get("year") ?? "";
+            string name = form.Get("name") ?? "";
+            switch (api.ToLowerInvariant())
+            {
+                case "clview":
+                    Put("CLView", new Dictionary<string, string>
+                    {
+                        ["name"] = name,
+                        ["Unit"] = form.Get("unit"),
+                        ["Count"] = Scaled(form.Get("count"), 10000),
+                        ["UseTime"] = Seconds(form.Get("getTime")),
+                        ["TotalMoney"] = Scaled(form.Get("money"), 100),
+                        ["OnlySC"] = form.Get("OnlySC"),
+                        ["Des"] = form.Get("Des")
+                    });
+                    break;
+                case "devicesview":
+                    given["buytime"] = Seconds(form.Get("buytime"));
+                    Put("DevicesView", given);
+                    break;
+                case "deviceuse":
+                    Put("DeviceUse", given);
+                    break;
+                case "wageview":
+                    JObject person = Rows(Table("PersonView")).FirstOrDefault(r => Value(r, "name") == name);
+                    if (person == null)
+                    {
+                        return Result(ResultVar.json_DbUnFound, "找不到人员:" + name);
+                    }
+                    for (int m = 1; m <= 12; m++)
+                    {
+                        string[] amounts = { form.Get("mwage" + m), form.Get("mshebao" + m), form.Get("mgjj" + m) };
+                        if (amounts.All(string.IsNullOrEmpty))
+                        {
+                            continue;
+                        }
+                        Put("WageView", new Dictionary<string, string>
+                        {
+                            ["personid"] = Value(person, "id"),
+                            ["name"] = name,
+                            ["year"] = year,
+                            ["Month"] = m.ToString(),
+                            ["mwage"] = Scaled(amounts[0], 100),
+                            ["mshebao"] = Scaled(amounts[1], 100),
+                            ["mgjj"] = Scaled(amounts[2], 100)
+                        }, "personid", "year", "Month");
+                    }
+                    break;
+                case "yearyuce":
+                    JObject months = new JObject();
+                    decimal total = 0;
+                    for (int m = 1; m <= 12; m++)
+                    {
+                        decimal money = ParseDecimal(form.Get("Month" + m));
+                        months["money_" + m] = (long)Math.Round(money * 100);
+                        total += money;
+                    }
+                    Put("YearYuce", new Dictionary<string, string>
+                    {
+                        ["Year"] = year,
+                        ["YuceMoney"] = Scaled(form.Get("YuceMoney"), 100),
+                        ["TotalMoney"] = total.ToString("0.00", CultureInfo.InvariantCulture),
+                        ["Json"] = months.ToString(Formatting.None),
+                        ["Des"] = form.Get("Des")
+                    }, "Year");
+                    break;
+                case "devicezj":
+                    string model = form.Get("model") ?? "";
+                    JObject device = Rows(Table("DevicesView")).FirstOrDefault(r => Value(r, "name") == name && Value(r, "model") == model);
+                    if (device == null)
+                    {
+                        return Result(ResultVar.json_DbUnFound, "找不到设备:" + name + " " + model);
+                    }
+                    for (int m = 1; m <= 12; m++)
+                    {
+                        string percent = form.Get("Month" + m);
+                        if (string.IsNullOrEmpty(percent))
+                        {
+                            continue;
+                        }
+                        Put("DevicesZJ", new Dictionary<string, string>
+                        {
+                            ["DeviceId"] = Value(device, "id"),
+                            ["year"] = year,
+                            ["month"] = m.ToString(),
+                            ["SC_Percent"] = (100 - ParseDecimal(percent)).ToString(CultureInfo.InvariantCulture)
+                        }, "DeviceId", "year", "month");
+                    }
+                    break;
+                case "monthaccount":
+                    DateTime.TryParse(form.Get("Time"), CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime time);
+                    given.Remove("Time");
+                    given["Money"] = Scaled(form.Get("Money"), 100);
+                    given["UseTime"] = Seconds(form.Get("Time"));
+                    given["RD_list"] = string.Join(";", RDList(time.Year.ToString(), time.Month.ToString()));
+                    Put("AccountBook", given);
+                    break;
+                default:
+                    return Result(ResultVar.json_APIUnFound, "接口不存在");
+            }
+            Save();
+            return Result(ResultVar.json_Success, "导入成功");
+        }
+
+        /// <summary>Writes the values into the table's row with the same key values, or into a new row.</summary>
+        private void Put(string tableName, Dictionary<string, string> values, params string[] keys)
+        {
+            JObject table = Table(tableName);
+            JObject row = KeyedRow(table, keys, k => values[k]);
+            foreach (KeyValuePair<string, string> v in values)
+            {
+                SetValue(row, Column(table, v.Key) ?? v.Key, v.Value ?? "");
+            }
+        }
+
+        /// <summary>A decimal text times the factor, rounded to a whole number (0 when empty).</summary>
+        private static string Scaled(string value, int factor)
+        {
+            return ((long)Math.Round(ParseDecimal(value) * factor)).ToString();
+        }
+
+        /// <summary>A date text (yyyy-MM-dd or yyyy-MM-dd HH:mm:ss) as seconds since 1970-01-01 in local time ("" when it is not a date).</summary>
+        private static string Seconds(string value)
+        {
+            return DateTime.TryParse(value, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime time) ? Seconds(time) : "";
+        }
+
+        private static string Seconds(DateTime time)
+        {
+            return ((time.Ticks - new DateTime(1970, 1, 1).Ticks) / TimeSpan.TicksPerSecond).ToString();
+        }
+
+        #endregion
+
         #region 数据辅助
 
         private JObject Table(string name)
@@ -587,6 +730,18 @@ namespace Server
                 return null;
             }
             return Rows(table).FirstOrDefault(r => Same(Value(r, "id"), id));
+        }
+
+        /// <summary>The row whose key fields equal the given values, or a new row when there are no keys or no such row.</summary>
+        private static JObject KeyedRow(JObject table, IEnumerable<string> keys, Func<string, string> valueOf)
+        {
+            List<string> list = keys.ToList();
+            JObject row = null;
+            if (list.Count > 0)
+            {
+                row = Rows(table).FirstOrDefault(r => list.All(k => Same(Value(r, k), valueOf(k))));
+            }
+            return row ?? NewRow(table);
         }
 
         private static JObject NewRow(JObject table)

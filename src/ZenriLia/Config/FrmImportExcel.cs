@@ -58,15 +58,25 @@ namespace ZenriLia.Config
         }
 
         /// <summary>
-        /// 读取工作簿;缺少导入格式的列或没有数据时提示并返回 false
+        /// 读取工作簿;不是可读取的工作簿、缺少导入格式的列或没有数据时提示并返回 false
         /// </summary>
         public bool LoadFile(string fileName)
         {
+            XLWorkbook workbook;
+            try
+            {
+                workbook = new XLWorkbook(fileName);
+            }
+            catch (Exception)
+            {
+                Msg.ShowMsg("无法读取该文件,请选择Excel工作簿(.xlsx)。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return false;
+            }
             Rows.Clear();
             this.LvView.ClearObjects();
             this.LblFile.Text = fileName;
             ColumnInfo[] columns = Import.ExcelColumnItems;
-            using (XLWorkbook workbook = new XLWorkbook(fileName))
+            using (workbook)
             {
                 IXLWorksheet sheet = workbook.Worksheet(1);
                 Dictionary<string, int> header = new Dictionary<string, int>();
@@ -100,14 +110,15 @@ namespace ZenriLia.Config
         }
 
         /// <summary>
-        /// 单元格文本:日期为 yyyy-MM-dd,数字按原值
+        /// 单元格文本:日期为 yyyy-MM-dd(有时刻时为 yyyy-MM-dd HH:mm:ss),数字按原值
         /// </summary>
         private static string CellText(IXLCell cell)
         {
             switch (cell.DataType)
             {
                 case XLDataType.DateTime:
-                    return cell.GetDateTime().ToString("yyyy-MM-dd");
+                    DateTime time = cell.GetDateTime();
+                    return time.ToString(time.TimeOfDay.Ticks == 0 ? "yyyy-MM-dd" : "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
                 case XLDataType.Number:
                     return cell.GetDouble().ToString(CultureInfo.InvariantCulture);
                 default:
@@ -122,7 +133,7 @@ namespace ZenriLia.Config
             string errors = "";
             for (int i = 0; i < Rows.Count; i++)
             {
-                string args = "api=" + Import.APIName + "&model_type=edit&isadd=1";
+                string args = "api=" + Import.APIName + "&model_type=import";
                 for (int c = 0; c < columns.Length; c++)
                 {
                     args += "&" + columns[c].Id + "=" + WebDecode.Escape(Rows[i][c]);
