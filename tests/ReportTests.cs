@@ -203,5 +203,39 @@ namespace ZenriLia.Tests
                 Assert.Single(workbook.Worksheets);
             }
         }
+
+        private static XLWorkbook Export(IReport report, DateTime month)
+        {
+            var page = new FrmReport(report);
+            page.Show();
+            Ui.Find<System.Windows.Forms.DateTimePicker>(page, "DtReport").Value = month;
+            Ui.Click(page, "BtnQuery");
+            string file = Path.Combine(StandIn.Folder, report.Id + ".xlsx");
+            page.SaveExcel(file);
+            page.Close();
+            return new XLWorkbook(file);
+        }
+
+        [Fact]
+        public void WageReportsExportEveryHeaderRowAndIdNumbersAsText()
+        {
+            StandIn.Login();
+            Project("EX-A", "导出项目", new DateTime(2048, 1, 1), new DateTime(2048, 12, 31));
+            int p = Person("导出甲", 5, "&IDCard=330100199001011234");
+            Wage(p, 2048, 5, 600000);
+            StandIn.Save("api=KqView&model_type=edit&personId=" + p + "&year=2048&month=5&work_days=20&work_hours=160&yf_hours=80&rd_json=" + Json("[{\"rdsn\":\"EX-A\",\"hours\":80}]"));
+            using (var workbook = Export(new GZFL_Report(), new DateTime(2048, 5, 1)))
+            {
+                var sheet = workbook.Worksheet(1);
+                Assert.Equal(new[] { "应借科目", "工资", "", "", "提取职工福利(14%)", "工资及福利费合计" }, sheet.Row(3).Cells(1, 6).Select(c => c.GetString()));
+                Assert.Equal(new[] { "分配项目", "分配率", "分配金额" }, sheet.Row(4).Cells(2, 4).Select(c => c.GetString()));
+                Assert.Contains(sheet.MergedRanges, r => r.RangeAddress.ToString() == "A3:A4");
+                Assert.Contains(sheet.MergedRanges, r => r.RangeAddress.ToString() == "B3:D3");
+            }
+            using (var workbook = Export(new GZFP_Report(), new DateTime(2048, 5, 1)))
+            {
+                Assert.Contains(workbook.Worksheet(1).CellsUsed(), c => c.DataType == XLDataType.Text && c.GetString() == "330100199001011234");
+            }
+        }
     }
 }

@@ -3,6 +3,7 @@ using HtmlAgilityPack;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Web;
 
 namespace TowerSoft.HtmlToExcel.Utilities
@@ -120,12 +121,14 @@ namespace TowerSoft.HtmlToExcel.Utilities
         }
 
         /// <summary>
-        /// Plain numbers are written as numbers, anything else (such as "75.00%" or "0012") as text.
+        /// Plain numbers are written as numbers, anything else (such as "75.00%", "0012" or an ID
+        /// number of more than the 15 significant digits a spreadsheet number keeps) as text.
         /// </summary>
         private static void SetValue(IXLCell cell, string text)
         {
             bool leadingZero = text.Length > 1 && text[0] == '0' && text[1] != '.';
-            if (!leadingZero && decimal.TryParse(text, NumberStyles.AllowLeadingSign | NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out decimal number))
+            bool tooLong = text.TrimStart('-', '0', '.').Count(char.IsDigit) > 15;
+            if (!leadingZero && !tooLong && decimal.TryParse(text, NumberStyles.AllowLeadingSign | NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out decimal number))
             {
                 cell.SetValue(number);
             }

@@ -46,6 +46,8 @@ namespace ZenriLia.DbOp.Mdi
 				table += "\n"
 + "\t\t</tr>";
 
+				table += "\n"
++ "\t\t<tr>";
 				w = 200;
 				table += RyHtml.GetTableTdByRow(w, "应借科目", 2, Color.Black, Color.White);
 				wTotal += w;
