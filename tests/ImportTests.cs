@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using BrightIdeasSoftware;
 using ClosedXML.Excel;
@@ -78,14 +77,6 @@ namespace ZenriLia.Tests
             }).ToArray();
         }
 
-        /// <summary>
-        /// The report's cell texts joined with '|'.
-        /// </summary>
-        private static string Cells(string html)
-        {
-            return string.Join("|", Regex.Matches(html, ">([^<]*)</td>").Cast<Match>().Select(m => m.Groups[1].Value));
-        }
-
         [Fact]
         public void MaterialRowsReachTheMonthsTotalAndTheIssueSlip()
         {
@@ -96,7 +87,8 @@ namespace ZenriLia.Tests
                 Values(import, "name", "导入材料乙", "count", 2.5, "unit", "个", "getTime", new DateTime(2042, 3, 31, 22, 30, 0), "money", 10)));
             PostResult total = API.PostUser("api=CLTotalMoney&starttime=" + new DateTime(2042, 3, 1).ToInt64() + "&endtime=" + new DateTime(2042, 4, 1).ToInt64());
             Assert.Equal(13345L, total.Get("datas", 0L));
-            Assert.Contains("导入材料乙|个|2.50|10.00|", Cells(new CHUKU_Report() { ReportDt = new DateTime(2042, 3, 1) }.Html));
+            var rows = ReportTests.Tables(new CHUKU_Report() { ReportDt = new DateTime(2042, 3, 1) }.Html).SelectMany(t => t);
+            Assert.Contains(rows, r => r.Skip(1).Take(4).SequenceEqual(new[] { "导入材料乙", "个", "2.50", "10.00" }));
         }
 
         [Fact]
@@ -168,9 +160,10 @@ namespace ZenriLia.Tests
 
             var entries = new MonthAccount_Import();
             Import(entries, "entries", Values(entries, "Time", new DateTime(year, 4, 10), "SN", "记-009", "aType", "电费", "Money", 1000));
-            string cells = Cells(new AccountBookFP_Report() { ReportDt = new DateTime(year, 4, 1) }.Html);
-            Assert.Contains("|电费|1000.00|", cells);
-            Assert.Matches(@"\|DI-P\|[0-9.]+\|100.00%\|1000.00\|", cells);
+            var table = ReportTests.Tables(new AccountBookFP_Report() { ReportDt = new DateTime(year, 4, 1) }.Html).Single();
+            Assert.Equal(new[] { "电费", "1000.00" }, table[3]);
+            var project = table.Single(r => r[0] == "DI-P");
+            Assert.Equal(new[] { "100.00%", "1000.00" }, project.Skip(2).Take(2));
         }
 
         [Fact]

@@ -20,7 +20,7 @@ namespace ZenriLia.Tests
         /// <summary>
         /// Each table of the HTML as rows of cell texts.
         /// </summary>
-        private static List<List<string[]>> Tables(string html)
+        internal static List<List<string[]>> Tables(string html)
         {
             var doc = new HtmlDocument();
             doc.LoadHtml(html);
