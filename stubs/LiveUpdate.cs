@@ -8,10 +8,7 @@ namespace LiveUpdate
     {
         public RyUpdate(string updateUrl)
         {
-            UpdateUrl = updateUrl;
         }
-
-        public string UpdateUrl { get; }
 
         public object ParentForm { get; set; }
 

@@ -2,7 +2,6 @@
 // button, combo box, date picker, pick box, search box, tile view) and the shared button skin.
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
@@ -138,9 +137,6 @@ namespace ryControls
         public string selectId { get; set; } = "";
         public string SelectName { get; set; } = "";
 
-        [Browsable(true)]
-        [EditorBrowsable(EditorBrowsableState.Always)]
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
         public override string Text
         {
             get { return textBox.Text; }
@@ -179,9 +175,6 @@ namespace ryControls
         public string EmptyText { get; set; } = "";
         public Color ButtonRoundBackColor { get; set; }
 
-        [Browsable(true)]
-        [EditorBrowsable(EditorBrowsableState.Always)]
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
         public override string Text
         {
             get { return textBox.Text; }

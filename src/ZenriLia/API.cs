@@ -209,15 +209,23 @@ namespace ZenriLia
             }
         }
 
-        private static PersonInfo CachePerson(DataRow row)
+        /// <summary>
+        /// PersonView 的一行转为人员信息
+        /// </summary>
+        public static PersonInfo ToPerson(DataRow row)
         {
-            var person = new PersonInfo()
+            return new PersonInfo()
             {
                 Id = row["id"].ToInt(),
                 Name = row["name"].ToString(),
                 IDCard = row["IDCard"].ToString(),
                 Position = row["position"].ToString()
             };
+        }
+
+        private static PersonInfo CachePerson(DataRow row)
+        {
+            var person = ToPerson(row);
             lock (PersonCache)
             {
                 PersonCache[person.Id] = person;

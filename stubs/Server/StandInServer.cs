@@ -434,14 +434,7 @@ namespace Server
         private JObject GetYFHour(Form form)
         {
             string sn = form.Get("rd_sn") ?? "";
-            decimal hours = 0;
-            foreach (KeyValuePair<string, decimal> entry in RdHours(MonthRows("DeviceKqView", form.Get("year"), form.Get("month"))))
-            {
-                if (entry.Key == sn)
-                {
-                    hours += entry.Value;
-                }
-            }
+            decimal hours = RdHours(MonthRows("DeviceKqView", form.Get("year"), form.Get("month"))).Where(e => e.Key == sn).Sum(e => e.Value);
             JObject reply = Result(ResultVar.json_Success, "success");
             reply["datas"] = hours;
             return reply;
@@ -457,12 +450,12 @@ namespace Server
         /// <summary>The SNs of the projects with device hours in that month, in order.</summary>
         private List<string> RDList(string year, string month)
         {
-            Dictionary<string, decimal> totals = new Dictionary<string, decimal>();
-            foreach (KeyValuePair<string, decimal> entry in RdHours(MonthRows("DeviceKqView", year, month)))
-            {
-                totals[entry.Key] = (totals.TryGetValue(entry.Key, out decimal h) ? h : 0) + entry.Value;
-            }
-            return totals.Where(t => t.Value > 0).Select(t => t.Key).OrderBy(sn => sn, StringComparer.Ordinal).ToList();
+            return RdHours(MonthRows("DeviceKqView", year, month))
+                .GroupBy(e => e.Key)
+                .Where(g => g.Sum(e => e.Value) > 0)
+                .Select(g => g.Key)
+                .OrderBy(sn => sn, StringComparer.Ordinal)
+                .ToList();
         }
 
         private JObject GetYFMoney(Form form)

@@ -31,16 +31,10 @@ namespace ZenriLia.Config
 
         public IReport Report { get; }
 
-        /// <summary>
-        /// 当前显示的报表HTML
-        /// </summary>
-        public string ShownHtml { get; private set; } = "";
-
         private void BtnQuery_Click(object sender, EventArgs e)
         {
             Report.ReportDt = this.DtReport.Value;
-            ShownHtml = Report.Html;
-            this.myWeb1.LoadContentHtml(ShownHtml);
+            this.myWeb1.LoadContentHtml(Report.Html);
         }
 
         private void BtnExport_Click(object sender, EventArgs e)
@@ -63,7 +57,7 @@ namespace ZenriLia.Config
         /// </summary>
         public void SaveExcel(string fileName)
         {
-            MatchCollection tables = Regex.Matches(ShownHtml, "<table[\\s\\S]*?</table>");
+            MatchCollection tables = Regex.Matches(this.myWeb1.ContentHtml, "<table[\\s\\S]*?</table>");
             byte[] bytes;
             if (tables.Count > 1)
             {
@@ -78,7 +72,7 @@ namespace ZenriLia.Config
             }
             else
             {
-                bytes = new WorkbookGenerator().FromHtmlString(ShownHtml);
+                bytes = new WorkbookGenerator().FromHtmlString(this.myWeb1.ContentHtml);
             }
             File.WriteAllBytes(fileName, bytes);
         }

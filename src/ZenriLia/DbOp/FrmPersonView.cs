@@ -31,13 +31,7 @@ namespace ZenriLia.DbOp
 
         public PersonInfo SelectedItem => SelectedList.FirstOrDefault();
 
-        public List<PersonInfo> SelectedList => SelectedRows.Select(row => new PersonInfo()
-        {
-            Id = row["id"].ToInt(),
-            Name = row["name"].ToString(),
-            IDCard = row["IDCard"].ToString(),
-            Position = row["position"].ToString()
-        }).ToList();
+        public List<PersonInfo> SelectedList => SelectedRows.Select(API.ToPerson).ToList();
 
         protected override void OnLoad(EventArgs e)
         {
