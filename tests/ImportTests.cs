@@ -78,13 +78,14 @@ namespace ZenriLia.Tests
         }
 
         [Fact]
-        public void MaterialRowsReachTheMonthsTotalAndTheIssueSlip()
+        public void MaterialRowsReachTheMonthsTotalAndTheIssueSlipAndARowWithoutACountIsRefused()
         {
             StandIn.Login();
             var import = new CL_Import();
-            Assert.Equal(new[] { "提示|成功导入2条记录。" }, Import(import, "cl",
+            Assert.Equal(new[] { "提示|成功导入2条记录。\r\n第3行:资产数量必须大于0" }, Import(import, "cl",
                 Values(import, "name", "导入材料甲", "count", 5, "unit", "张", "getTime", new DateTime(2042, 3, 1), "money", 123.45),
-                Values(import, "name", "导入材料乙", "count", 2.5, "unit", "个", "getTime", new DateTime(2042, 3, 31, 22, 30, 0), "money", 10)));
+                Values(import, "name", "导入材料乙", "count", 2.5, "unit", "个", "getTime", new DateTime(2042, 3, 31, 22, 30, 0), "money", 10),
+                Values(import, "name", "导入材料丙", "unit", "个", "getTime", new DateTime(2042, 3, 2), "money", 10)));
             PostResult total = API.PostUser("api=CLTotalMoney&starttime=" + new DateTime(2042, 3, 1).ToInt64() + "&endtime=" + new DateTime(2042, 4, 1).ToInt64());
             Assert.Equal(13345L, total.Get("datas", 0L));
             var rows = ReportTests.Tables(new CHUKU_Report() { ReportDt = new DateTime(2042, 3, 1) }.Html).SelectMany(t => t);
@@ -138,9 +139,10 @@ namespace ZenriLia.Tests
             Import(devices, "devices", Values(devices, "name", "导入设备", "model", "DI-1", "buytime", new DateTime(year, 3, 15)));
             int device = API.PostUser("api=DevicesView&model_type=getlist&getall=1&name=导入设备").List.Rows[0]["id"].ToInt();
             var shares = new DevicesZJ_Import();
-            Assert.Equal(new[] { "提示|成功导入1条记录。\r\n第2行:找不到设备:无此设备 DI-9" }, Import(shares, "shares",
+            Assert.Equal(new[] { "提示|成功导入1条记录。\r\n第2行:找不到设备:无此设备 DI-9\r\n第3行:5月研发比例必须在0到100之间" }, Import(shares, "shares",
                 Values(shares, "Year", year, "name", "导入设备", "model", "DI-1", "Month4", 30),
-                Values(shares, "Year", year, "name", "无此设备", "model", "DI-9", "Month4", 30)));
+                Values(shares, "Year", year, "name", "无此设备", "model", "DI-9", "Month4", 30),
+                Values(shares, "Year", year, "name", "导入设备", "model", "DI-1", "Month4", 20, "Month5", 150)));
 
             var run = new FrmAutoCreateDeviceKQ();
             run.Show();

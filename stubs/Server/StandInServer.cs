@@ -574,12 +574,21 @@ namespace Server
             switch (api.ToLowerInvariant())
             {
                 case "clview":
+                    if (!decimal.TryParse(form.Get("count"), NumberStyles.Float, CultureInfo.InvariantCulture, out decimal count) || count <= 0)
+                    {
+                        return Result(ResultVar.json_InvalidStr, "资产数量必须大于0");
+                    }
+                    string useTime = Seconds(form.Get("getTime"));
+                    if (useTime == "")
+                    {
+                        return Result(ResultVar.json_InvalidStr, "领用时间不是日期");
+                    }
                     Put("CLView", new Dictionary<string, string>
                     {
                         ["name"] = name,
                         ["Unit"] = form.Get("unit"),
                         ["Count"] = Scaled(form.Get("count"), 10000),
-                        ["UseTime"] = Seconds(form.Get("getTime")),
+                        ["UseTime"] = useTime,
                         ["TotalMoney"] = Scaled(form.Get("money"), 100),
                         ["OnlySC"] = form.Get("OnlySC"),
                         ["Des"] = form.Get("Des")
@@ -645,6 +654,14 @@ namespace Server
                     for (int m = 1; m <= 12; m++)
                     {
                         string percent = form.Get("Month" + m);
+                        if (!string.IsNullOrEmpty(percent) && (!decimal.TryParse(percent, NumberStyles.Float, CultureInfo.InvariantCulture, out decimal ratio) || ratio < 0 || ratio > 100))
+                        {
+                            return Result(ResultVar.json_InvalidStr, m + "月研发比例必须在0到100之间");
+                        }
+                    }
+                    for (int m = 1; m <= 12; m++)
+                    {
+                        string percent = form.Get("Month" + m);
                         if (string.IsNullOrEmpty(percent))
                         {
                             continue;
@@ -659,10 +676,13 @@ namespace Server
                     }
                     break;
                 case "monthaccount":
-                    DateTime.TryParse(form.Get("Time"), CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime time);
+                    if (!DateTime.TryParse(form.Get("Time"), CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime time))
+                    {
+                        return Result(ResultVar.json_InvalidStr, "凭证日期不是日期");
+                    }
                     given.Remove("Time");
                     given["Money"] = Scaled(form.Get("Money"), 100);
-                    given["UseTime"] = Seconds(form.Get("Time"));
+                    given["UseTime"] = Seconds(time);
                     given["RD_list"] = string.Join(";", RDList(time.Year.ToString(), time.Month.ToString()));
                     Put("AccountBook", given);
                     break;
