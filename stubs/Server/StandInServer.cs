@@ -651,14 +651,7 @@ namespace Server
                     {
                         return Result(ResultVar.json_DbUnFound, "找不到设备:" + name + " " + model);
                     }
-                    for (int m = 1; m <= 12; m++)
-                    {
-                        string percent = form.Get("Month" + m);
-                        if (!string.IsNullOrEmpty(percent) && (!decimal.TryParse(percent, NumberStyles.Float, CultureInfo.InvariantCulture, out decimal ratio) || ratio < 0 || ratio > 100))
-                        {
-                            return Result(ResultVar.json_InvalidStr, m + "月研发比例必须在0到100之间");
-                        }
-                    }
+                    Dictionary<int, decimal> ratios = new Dictionary<int, decimal>();
                     for (int m = 1; m <= 12; m++)
                     {
                         string percent = form.Get("Month" + m);
@@ -666,12 +659,20 @@ namespace Server
                         {
                             continue;
                         }
+                        if (!decimal.TryParse(percent, NumberStyles.Float, CultureInfo.InvariantCulture, out decimal ratio) || ratio < 0 || ratio > 100)
+                        {
+                            return Result(ResultVar.json_InvalidStr, m + "月研发比例必须在0到100之间");
+                        }
+                        ratios[m] = ratio;
+                    }
+                    foreach (KeyValuePair<int, decimal> ratio in ratios)
+                    {
                         Put("DevicesZJ", new Dictionary<string, string>
                         {
                             ["DeviceId"] = Value(device, "id"),
                             ["year"] = year,
-                            ["month"] = m.ToString(),
-                            ["SC_Percent"] = (100 - ParseDecimal(percent)).ToString(CultureInfo.InvariantCulture)
+                            ["month"] = ratio.Key.ToString(),
+                            ["SC_Percent"] = (100 - ratio.Value).ToString(CultureInfo.InvariantCulture)
                         }, "DeviceId", "year", "month");
                     }
                     break;
