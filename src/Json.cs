@@ -56,7 +56,7 @@ public class Json
         }
         
         // Any parse failure, including JSON whose root is not an object, leaves an empty object
-        // instead of throwing.
+        // instead of throwing; so does text that holds no value (whitespace or null).
         try
         {
             if (jsonText.Length == 0)
@@ -64,7 +64,7 @@ public class Json
                 jo = new JObject();
             }
             else
-                jo = (JObject)JsonConvert.DeserializeObject(jsonText);
+                jo = (JObject)JsonConvert.DeserializeObject(jsonText) ?? new JObject();
         }
         catch (Exception)
         {
@@ -91,7 +91,7 @@ public class Json
             }
             else
             {
-                jo = (JObject)JsonConvert.DeserializeObject(value);
+                jo = (JObject)JsonConvert.DeserializeObject(value) ?? new JObject();
             }
         }
     }
@@ -301,9 +301,7 @@ public class Json
         }
         else
         {
-            // An existing field is overwritten with the number's string form, while a new field is
-            // added as a number, so the stored JSON type depends on whether the key existed.
-            jo[name] = defvalue.ToString();
+            jo[name] = defvalue;
         }
     }
 
@@ -321,7 +319,7 @@ public class Json
         }
         else
         {
-            jo[name] = defvalue.ToString();
+            jo[name] = defvalue;
         }
     }
 

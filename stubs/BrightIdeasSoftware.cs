@@ -279,6 +279,17 @@ namespace BrightIdeasSoftware
         // Ends the edit: raises CellEditFinishing and, unless cancelled, refreshes the row.
         public void FinishCellEdit()
         {
+            EndCellEdit(false);
+        }
+
+        // Drops the edit (Escape): CellEditFinishing is raised with Cancel already set.
+        public void CancelCellEdit()
+        {
+            EndCellEdit(true);
+        }
+
+        private void EndCellEdit(bool cancel)
+        {
             if (editor == null)
             {
                 return;
@@ -290,19 +301,11 @@ namespace BrightIdeasSoftware
             {
                 return;
             }
-            CellEditEventArgs args = new CellEditEventArgs(item.Tag, Columns[editColumn] as OLVColumn, text);
+            CellEditEventArgs args = new CellEditEventArgs(item.Tag, Columns[editColumn] as OLVColumn, text) { Cancel = cancel };
             CellEditFinishing?.Invoke(this, args);
             if (!args.Cancel && item.ListView == this)
             {
                 FillItem(item);
-            }
-        }
-
-        private void CancelCellEdit()
-        {
-            if (editor != null)
-            {
-                CloseEditor();
             }
         }
 

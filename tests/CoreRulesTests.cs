@@ -23,9 +23,11 @@ namespace ZenriLia.Tests
             Assert.Equal("", json.GetJsonValue("t"));
             Assert.False(json.GetJsonValue("f", true));
             Assert.Equal(1, json.GetJsonValue("n", 0));
-            // A root that is not an object, or no JSON at all, loads as an empty object.
+            // A root that is not an object, no JSON at all, or no value, loads as an empty object.
             Assert.Equal("{}", new Json("[1,2]").Text.Replace(" ", ""));
             Assert.Equal(5, new Json("not json").GetJsonValue("n", 5));
+            Assert.Equal(5, new Json(" ").GetJsonValue("n", 5));
+            Assert.Equal(5, new Json("null").GetJsonValue("n", 5));
         }
 
         [Fact]
@@ -52,13 +54,13 @@ namespace ZenriLia.Tests
         }
 
         [Fact]
-        public void SetJsonValueAddsNumbersButOverwritesWithText()
+        public void SetJsonValueKeepsNumbersAsNumbers()
         {
             var json = new Json();
             json.SetJsonValue("m", 1.5m);
             Assert.Equal(JTokenType.Float, json.jo["m"].Type);
             json.SetJsonValue("m", 2.5m);
-            Assert.Equal(JTokenType.String, json.jo["m"].Type);
+            Assert.Equal(JTokenType.Float, json.jo["m"].Type);
             Assert.Equal("2.5", json.GetJsonValue("m"));
             json.SetJsonValue("b", true);
             json.SetJsonValue("b", false);

@@ -55,6 +55,7 @@ namespace ZenriLia.Tests
 
             DataRow saved = API.PostUser("api=YearYuce&model_type=getlist&getall=1&year=2032").List.Rows[0];
             Assert.Equal("200000", saved["YuceMoney"].ToString());
+            Assert.Equal("100000", saved["TotalMoney"].ToString());
             var edit = new FrmAddYearYuce() { IsAdd = 0 };
             edit.GetInfo(saved["id"].ToString());
             list = Ui.Find<ObjectListView>(edit, "LvView");
@@ -90,6 +91,13 @@ namespace ZenriLia.Tests
             Ui.Find<DateTimePicker>(again, "dateTimePicker1").Value = new DateTime(2033, 5, 20);
             list = Ui.Find<ObjectListView>(again, "LvView");
             Assert.Equal(new[] { 123.45m, 100m }, list.ObjectsList.Cast<MonthYuce_Info2>().Select(m => m.Money));
+            Assert.Equal("223.45元", Ui.Find<Label>(again, "LblTotalMoney").Text);
+            // Escape drops the typed amount.
+            list.StartCellEdit(list.Items[0], 2);
+            list.CellEditor.Text = "999";
+            list.CancelCellEdit();
+            Assert.Equal(123.45m, ((MonthYuce_Info2)list.ObjectsList[0]).Money);
+            Assert.Equal("223.45元", Ui.Find<Label>(again, "LblTotalMoney").Text);
             again.Close();
         }
 

@@ -84,8 +84,13 @@ namespace ZenriLia.Tests
         {
             StandIn.Login();
             var main = new FrmMainUI_New(new string[0]);
+            main.LeftPanel = new Panel() { Width = 200 };
             main.Show();
             StandIn.Pump(() => main.MdiChildren.Length == 1);
+            // The pages' area starts right of the left panel and ends at the right border.
+            var client = main.Controls.OfType<MdiClient>().Single();
+            Assert.Equal(main.BorderWidth + 200, client.Left);
+            Assert.Equal(main.ClientSize.Width - main.BorderWidth, client.Right);
             var home = (FrmToolsView)main.MdiChildren[0];
             var tile = ((ListView)home.Controls["iconViewEx1"]).Items.Cast<ListViewItem>().Single(x => x.Text == "公司信息");
             home.OpenTool((FormPram)tile.Tag);

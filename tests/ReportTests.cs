@@ -107,7 +107,7 @@ namespace ZenriLia.Tests
             StandIn.Save("api=KqView&model_type=edit&personId=" + idle + "&year=2038&month=4&work_days=20&work_hours=160&yf_hours=0&rd_json=[]");
             string html = new GZFP_Report() { ReportDt = new DateTime(2038, 4, 2) }.Html;
             Assert.Equal(new[] { "1", "分配甲", "330100199001011234", "工程师", "20", "160.00", "120.00", "75.00%", "160.00", "90.00", "30.00",
-                "6000.00", "4500.00", "75.00%", "3375.00", "4500.00", "1500.00", "备注X" }, Row(html, "分配甲"));
+                "6000.00", "4500.00", "75.00%", "4500.00", "4500.00", "1500.00", "备注X" }, Row(html, "分配甲"));
             Assert.DoesNotContain("分配乙", html);
             Assert.Equal(new[] { "分配A", "分配B" }, Tables(html)[0][3].Skip(2).Take(2));
             Assert.Equal(new[] { "160", "120", "", "160", "90.00", "30.00" }, Row(html, "合计", 0).Skip(5).Take(6));

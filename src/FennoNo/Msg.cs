@@ -97,7 +97,9 @@ namespace FennoNo
             {
                 fm.StartPosition = FormStartPosition.CenterScreen;
             }
-            return fm.ShowDialog();
+            DialogResult result = fm.ShowDialog();
+            fm.Dispose();
+            return result;
         }
     }
 }

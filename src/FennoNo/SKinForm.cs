@@ -110,9 +110,8 @@ namespace FennoNo
             var Fscreen = Screen.FromControl(CurForm);
             if (parent == null)
             {
-                // Screen centring uses the working area size only, with no X or Y offset added.
-                CurForm.Location = new System.Drawing.Point((Fscreen.WorkingArea.Width - CurForm.Width) / 2,
-                                                            (Fscreen.WorkingArea.Height - CurForm.Height) / 2);
+                CurForm.Location = new System.Drawing.Point(Fscreen.WorkingArea.X + (Fscreen.WorkingArea.Width - CurForm.Width) / 2,
+                                                            Fscreen.WorkingArea.Y + (Fscreen.WorkingArea.Height - CurForm.Height) / 2);
             }
             else
             {

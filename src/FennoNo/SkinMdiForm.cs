@@ -99,7 +99,7 @@ namespace FennoNo
                 }
 
                 // Centres on the primary working area, e.g. (1920 - 1035) / 2 = 442 for x.
-                this.Location = new Point((Screen.PrimaryScreen.WorkingArea.Width - this.Width) / 2, (Screen.PrimaryScreen.WorkingArea.Height - this.Height) / 2);
+                this.Location = new Point(Screen.PrimaryScreen.WorkingArea.X + (Screen.PrimaryScreen.WorkingArea.Width - this.Width) / 2, Screen.PrimaryScreen.WorkingArea.Y + (Screen.PrimaryScreen.WorkingArea.Height - this.Height) / 2);
             };
 
             //在init设置TAB会导致标题背景无法填充到TAB右侧(因为加载时命中没有TAB），所以要在Bar创建完成事件中再设置
@@ -259,10 +259,10 @@ namespace FennoNo
                 leftWidth = LeftPanel.Width;
             }
 
-            // Without a top panel: e.g. client 1035x719, border 1, caption 26, tab height 30 gives
-            // location (1, 56) and size 1033x662.
-            Point location = new Point(BorderWidth, XTheme.CaptionHeight + XTheme.Mdi_TabHeight);
-            Size size = new Size(ClientRectangle.Width - BorderWidth - BorderWidth,  ClientRectangle.Height - XTheme.CaptionHeight - XTheme.Mdi_TabHeight - BorderWidth);
+            // Without a top or left panel: e.g. client 1035x719, border 1, caption 26, tab height 30
+            // gives location (1, 56) and size 1033x662; a left panel moves it right by its width.
+            Point location = new Point(BorderWidth + leftWidth, XTheme.CaptionHeight + XTheme.Mdi_TabHeight);
+            Size size = new Size(ClientRectangle.Width - BorderWidth - BorderWidth - leftWidth,  ClientRectangle.Height - XTheme.CaptionHeight - XTheme.Mdi_TabHeight - BorderWidth);
 
             if (PnlTop != null)
             {

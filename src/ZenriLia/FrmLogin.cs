@@ -131,9 +131,13 @@ namespace ZenriLia
                     }));
                 }
             }
-            catch
+            catch (Exception ex)
             {
                 EndLoginUI();
+                Invoke(new Action(() =>
+                {
+                    MessageBox.Show("服务器异常,请联系管理员=>" + ex.Message, "错误代码:-100000", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                }));
             }
         }
         /// <summary>

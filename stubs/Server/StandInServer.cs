@@ -639,7 +639,7 @@ namespace Server
                     {
                         ["Year"] = year,
                         ["YuceMoney"] = Scaled(form.Get("YuceMoney"), 100),
-                        ["TotalMoney"] = total.ToString("0.00", CultureInfo.InvariantCulture),
+                        ["TotalMoney"] = ((long)Math.Round(total * 100)).ToString(),
                         ["Json"] = months.ToString(Formatting.None),
                         ["Des"] = form.Get("Des")
                     }, "Year");

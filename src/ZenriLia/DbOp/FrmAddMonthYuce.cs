@@ -105,6 +105,7 @@ namespace ZenriLia.DbOp
             }
 
             LvView.AddObjects(listInfo);
+            UpdateTime();
         }
         void UpdateTime()
         {
@@ -125,7 +126,8 @@ namespace ZenriLia.DbOp
         private void LvView_CellEditFinishing(object sender, CellEditEventArgs e)
         {
             MonthYuce_Info2 p = ((MonthYuce_Info2)e.RowObject);
-            if (p == null)
+            // A cancelled edit (Escape) keeps the amount.
+            if (p == null || e.Cancel)
             {
                 return;
             }

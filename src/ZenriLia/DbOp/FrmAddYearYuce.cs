@@ -174,7 +174,7 @@ namespace ZenriLia.DbOp
         private void LvView_CellEditFinishing(object sender, BrightIdeasSoftware.CellEditEventArgs e)
         {
             MonthYuce_Info row = (MonthYuce_Info)e.RowObject;
-            if (row == null)
+            if (row == null || e.Cancel)
                 return;
             // Only the amount column is editable, so the new value always belongs to Money.
             row.Money = e.NewValue.ToDecimal();
@@ -200,7 +200,7 @@ namespace ZenriLia.DbOp
         {
             string poststrs = "api=" + APIName + "&model_type=edit&id=" + selectId + "&isadd=" + IsAdd.ToString() + 
             "&Year=" + NumYear.Value.ToInt().ToString()+
-            "&TotalMoney=" + MonthYuce_Info.TotalMoney.ToString()+
+            "&TotalMoney=" + (MonthYuce_Info.TotalMoney * 100).ToInt64().ToString()+
             "&YuceMoney=" + (NumYuceTotalMoney.Value * 100).ToInt64().ToString() +
             "&Json=" + WebDecode.Escape(GetJson()) +
             "&Des=" + WebDecode.Escape(this.TxtDes.Text);

@@ -218,7 +218,7 @@ namespace ZenriLia.DbOp.Mdi
 						html += RyHtml.GetTableTd(0, gz.mwage_money.ToNString("0.00"), Color.Black, Color.White);
 						html += RyHtml.GetTableTd(0, (ratio * gz.mwage_money).ToNString("0.00"), Color.Black, Color.White);
 						html += RyHtml.GetTableTd(0, (ratio * 100).ToNString("0.00") + "%", Color.Black, Color.White);
-						html += RyHtml.GetTableTd(0, (ratio * gz.mwage_money * ratio).ToNString("0.00"), Color.Black, Color.White);
+						html += RyHtml.GetTableTd(0, (ratio * gz.mwage_money).ToNString("0.00"), Color.Black, Color.White);
 						for (int j = 0; j < rds.Count; j++)
 						{
 							string sn = rds[j];

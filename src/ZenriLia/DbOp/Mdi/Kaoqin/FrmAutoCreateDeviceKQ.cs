@@ -281,7 +281,7 @@ namespace ZenriLia.DbOp.Mdi.Kaoqin
                 var res1 = API.PostUser("api=DevicesView&model_type=getlist&getall=1");
                 if (!res1.IsOK)
                 {
-                    this.Invoke(new Action(() =>
+                    InvokeIfOpen(new Action(() =>
                     {
                         MessageBox.Show("无法获取设备信息。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }));
@@ -289,7 +289,7 @@ namespace ZenriLia.DbOp.Mdi.Kaoqin
                     return;
                 }
                 var device_data = res1.List;
-                this.Invoke(new Action(() =>
+                InvokeIfOpen(new Action(() =>
                 {
                     // Devices × 12. index is bumped for every device and month before any skip, so
                     // a full run ends exactly at the maximum.
@@ -323,7 +323,7 @@ namespace ZenriLia.DbOp.Mdi.Kaoqin
                         if (isExit)
                             break;
                         index++;
-                        this.Invoke(new Action(() =>
+                        InvokeIfOpen(new Action(() =>
                         {
                             progressBar1.Value = index;
                         }));
@@ -483,15 +483,32 @@ namespace ZenriLia.DbOp.Mdi.Kaoqin
         /// </summary>
         void End()
         {
-            this.Invoke(new Action(() =>
+            InvokeIfOpen(new Action(() =>
             {
                 BtnCreate.Text = "生成";
             }));
             isRunning = false;
         }
 
+        /// <summary>
+        /// Runs on the UI thread through Invoke, or not at all once the form is closed, so a run
+        /// that outlives the form ends without touching it.
+        /// </summary>
+        void InvokeIfOpen(Action action)
+        {
+            try
+            {
+                this.Invoke(action);
+            }
+            catch (Exception) when (IsDisposed || Disposing || !IsHandleCreated)
+            {
+            }
+        }
+
         protected override void Dispose(bool disposing)
         {
+            // Closing the form stops a running generation.
+            isExit = true;
             if (disposing && (components != null))
             {
                 components.Dispose();
