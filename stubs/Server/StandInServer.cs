@@ -628,18 +628,18 @@ namespace Server
                     break;
                 case "yearyuce":
                     JObject months = new JObject();
-                    decimal total = 0;
+                    long total = 0;
                     for (int m = 1; m <= 12; m++)
                     {
-                        decimal money = ParseDecimal(form.Get("Month" + m));
-                        months["money_" + m] = (long)Math.Round(money * 100);
+                        long money = (long)Math.Round(ParseDecimal(form.Get("Month" + m)) * 100);
+                        months["money_" + m] = money;
                         total += money;
                     }
                     Put("YearYuce", new Dictionary<string, string>
                     {
                         ["Year"] = year,
                         ["YuceMoney"] = Scaled(form.Get("YuceMoney"), 100),
-                        ["TotalMoney"] = ((long)Math.Round(total * 100)).ToString(),
+                        ["TotalMoney"] = total.ToString(),
                         ["Json"] = months.ToString(Formatting.None),
                         ["Des"] = form.Get("Des")
                     }, "Year");
