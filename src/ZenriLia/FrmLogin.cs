@@ -11,6 +11,7 @@ using System.Threading;
 using System.Windows.Forms;
 using LiveUpdate;
 using Newtonsoft.Json.Linq;
+using WebAPI;
 
 namespace ZenriLia
 {
@@ -69,7 +70,7 @@ namespace ZenriLia
                 {
                     Json json = new Json(html);
                     int code = json.GetJsonValue("code", 0);
-                    if (code == -1000)
+                    if (code == ResultVar.json_DbError)
                     {
                         result = Public_Config.ry_api.Post($"{Public_Config.Api_Url}user.aspx", $"api=Login&userid={WebDecode.Escape(Public_Config.UserId)}&companysn={WebDecode.Escape(Public_Config.CompanySN)}&pwd={WebDecode.Escape(Public_Config.Pwd)}");
                         html = API.GetJson(result.Html);
@@ -79,7 +80,7 @@ namespace ZenriLia
                             code = json.GetJsonValue("code", 0);
                         }
                     }
-                    if (code == 1)
+                    if (code == ResultVar.json_Success)
                     {
                         Public_Config.NickName = json.GetJsonValue("NickName");
                         Public_Config.IsAdmin = json.GetJsonValue("isAdmin").ToInt();

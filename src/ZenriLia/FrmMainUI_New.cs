@@ -13,7 +13,7 @@ namespace ZenriLia
         /// <summary>
         /// 另一个实例启动时发来的消息,收到后显示并激活本窗口
         /// </summary>
-        private const int WM_SHOWME = 17189;
+        internal const int WM_SHOWME = 17189;
 
         public FrmMainUI_New(string[] args) : base(args)
         {

@@ -57,7 +57,7 @@ namespace ZenriLia.Config
                     return r;
                 }
             }
-            else if (data.Result == -1)
+            else if (data.Result == WebAPI.ResultVar.json_DbUnFound)
             {
                 var r = new DbOp.DidInfo();
                 r.Name = "未知";

@@ -42,9 +42,9 @@ namespace ZenriLia.Config
             if (!first)
             {
                 Ini ini = new Ini(Soft_ConstInfo.UserDataFolder + "\\Win.dat");
-                // Sends message 17189 to the window handle the running copy saved in Win.dat, then
+                // Sends WM_SHOWME to the window handle the running copy saved in Win.dat, then
                 // this copy exits without showing a login.
-                Win32.SendMessage((IntPtr)ini.ReadIni("ZenriLia", "hwnd", 0), 17189, 100, 100);
+                Win32.SendMessage((IntPtr)ini.ReadIni("ZenriLia", "hwnd", 0), FrmMainUI_New.WM_SHOWME, 100, 100);
             }
             else
             {

@@ -78,8 +78,8 @@ namespace ZenriLia.DbOp
             }
             else
             {
-                // A Result of -1 is not reported; other failures are.
-                if (result.Result != -1)
+                // A record that is not found is not reported; other failures are.
+                if (result.Result != WebAPI.ResultVar.json_DbUnFound)
                 {
                     API.ErrorJson(result);
                 }
