@@ -509,8 +509,7 @@ public class Json
 
     public void SetValue(string name, string value)
     {
-        JToken jtoun = jo[name];
-        if (jtoun == null)
+        if (jo[name] == null)
         {
             Add(name, value);
         }
@@ -522,8 +521,7 @@ public class Json
 
     public void SetValue(string name, int value)
     {
-        JToken jtoun = jo[name];
-        if (jtoun == null)
+        if (jo[name] == null)
         {
             Add(name, value);
         }
@@ -535,8 +533,7 @@ public class Json
 
     public void SetValue(string name, long value)
     {
-        JToken jtoun = jo[name];
-        if (jtoun == null)
+        if (jo[name] == null)
         {
             Add(name, value);
         }
@@ -548,8 +545,7 @@ public class Json
 
     public void SetValue(string name, decimal value)
     {
-        JToken jtoun = jo[name];
-        if (jtoun == null)
+        if (jo[name] == null)
         {
             Add(name, value);
         }
@@ -561,8 +557,7 @@ public class Json
 
     public void SetValue(string name, bool value)
     {
-        JToken jtoun = jo[name];
-        if (jtoun == null)
+        if (jo[name] == null)
         {
             Add(name, value);
         }

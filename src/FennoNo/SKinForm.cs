@@ -62,8 +62,8 @@ namespace FennoNo
         }
 
         /// <summary>
-        /// Centring applies only to top-level forms; the handle found here is matched against open
-        /// forms and only a match is centred over.
+        /// Centring applies only to top-level forms; ActiveHandle is matched against open forms and
+        /// only a match is centred over.
         /// </summary>
         void InitForm()
         {
@@ -71,17 +71,10 @@ namespace FennoNo
             {
                 if (this.StartPosition == FormStartPosition.CenterParent)
                 {
-                    // FParent is worked out but never read; centring is based on Fhand.
-                    var Fhand = this.ActiveHandle;
-                    IntPtr FParent = WinAPI.User32.GetParent(this.Handle);
-                    if (FParent == IntPtr.Zero)
-                    {
-                        FParent = Fhand;
-                    }
                     var fms = Application.OpenForms;
                     for (int i = 0; i < fms.Count; i++)
                     {
-                        if (fms[i].Handle == Fhand)
+                        if (fms[i].Handle == this.ActiveHandle)
                         {
                             ShowInCenter(fms[i]);
                             break;

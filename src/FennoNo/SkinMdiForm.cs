@@ -71,22 +71,22 @@ namespace FennoNo
                 // defaults. For example, the close icon is shown here although ThemeShadow hides
                 // it.
                 this.XTheme = new ThemeShadow();
-                ((ThemeShadow)this.XTheme).Mdi_TabMinWidth = 70;
-                ((ThemeShadow)this.XTheme).Mdi_TabNormalWidth = 100;
-                ((ThemeShadow)this.XTheme).Mdi_TabMaxWidth = 145;
+                this.XTheme.Mdi_TabMinWidth = 70;
+                this.XTheme.Mdi_TabNormalWidth = 100;
+                this.XTheme.Mdi_TabMaxWidth = 145;
 
-                ((ThemeShadow)this.XTheme).Mdi_ShowNewTabBtn = false;
-                ((ThemeShadow)this.XTheme).Mdi_AlwaysShowListAllBtn = false;
-                ((ThemeShadow)this.XTheme).Mdi_BarBottomRegionHeight = 0;
-                ((ThemeShadow)this.XTheme).Mdi_ShowTabCloseIcon = true;
-                ((ThemeShadow)this.XTheme).Mdi_TabShowBorder = false;
-                ((ThemeShadow)this.XTheme).Mdi_BarMargin = new Padding(6, 0, 100, 0);
+                this.XTheme.Mdi_ShowNewTabBtn = false;
+                this.XTheme.Mdi_AlwaysShowListAllBtn = false;
+                this.XTheme.Mdi_BarBottomRegionHeight = 0;
+                this.XTheme.Mdi_ShowTabCloseIcon = true;
+                this.XTheme.Mdi_TabShowBorder = false;
+                this.XTheme.Mdi_BarMargin = new Padding(6, 0, 100, 0);
 
-                ((ThemeShadow)this.XTheme).Mdi_TabActiveBackColorTop = Color.White;
-                ((ThemeShadow)this.XTheme).Mdi_ShowTabIcon = false;
-                ((ThemeShadow)this.XTheme).Mdi_TabActiveBackColorBottom = Color.FromArgb(248, 248, 248);
-                ((ThemeShadow)this.XTheme).Mdi_TabDeactiveBackColorTop = Color.FromArgb(230, 230, 230);
-                ((ThemeShadow)this.XTheme).Mdi_TabDeactiveBackColorBottom = Color.FromArgb(230, 230, 230);
+                this.XTheme.Mdi_TabActiveBackColorTop = Color.White;
+                this.XTheme.Mdi_ShowTabIcon = false;
+                this.XTheme.Mdi_TabActiveBackColorBottom = Color.FromArgb(248, 248, 248);
+                this.XTheme.Mdi_TabDeactiveBackColorTop = Color.FromArgb(230, 230, 230);
+                this.XTheme.Mdi_TabDeactiveBackColorBottom = Color.FromArgb(230, 230, 230);
 
                 this.MdiNewTabButtonClick += NewFormClick;
                 this.MdiTabCloseButtonClick += ChildFormClose;

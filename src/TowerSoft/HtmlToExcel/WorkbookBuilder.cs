@@ -59,7 +59,7 @@ namespace TowerSoft.HtmlToExcel
 
         public void Dispose()
         {
-            ((IDisposable)Workbook).Dispose();
+            Workbook.Dispose();
         }
     }
 }

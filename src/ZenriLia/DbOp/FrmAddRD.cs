@@ -78,14 +78,14 @@ namespace ZenriLia.DbOp
                 if (list.Rows.Count > 0)
                 {
                     DataRow dataRow = list.Rows[0];
-                    dateTimePickerEX1.Value = VarExtension.ToDateTime(VarExtension.ToInt64(dataRow["starttime"]));
-                    dateTimePickerEX2.Value = VarExtension.ToDateTime(VarExtension.ToInt64(dataRow["endtime"]));
+                    dateTimePickerEX1.Value = dataRow["starttime"].ToInt64().ToDateTime();
+                    dateTimePickerEX2.Value = dataRow["endtime"].ToInt64().ToDateTime();
                     TxtRdNum.Text = dataRow["SN"].ToString();
                     TxtName.Text = dataRow["Name"].ToString();
                     CbbDform.Text = dataRow["dform"].ToString();
                     DtLead.selectId = dataRow["lead"].ToString();
-                    DtLead.Text = API.GetPerson(VarExtension.ToInt(dataRow["lead"])).Name;
-                    NumWeight.Value = VarExtension.ToDecimal(dataRow["weight"]);
+                    DtLead.Text = API.GetPerson(dataRow["lead"].ToInt()).Name;
+                    NumWeight.Value = dataRow["weight"].ToDecimal();
                     // Raw id list in the ";id;id;" form that DtUsers_OnSelected builds; Text shows
                     // the names.
                     DtPersonlist.selectId = dataRow["personlist"].ToString();
@@ -118,7 +118,7 @@ namespace ZenriLia.DbOp
             }
             // Dates go as .Date, so time of day is dropped. Text fields are escaped; lead is sent
             // as an int and weight as the raw decimal.
-            string argCmd = "api=" + APIName + "&model_type=edit&id=" + selectId + "&isadd=" + IsAdd + "&starttime=" + VarExtension.ToInt64(dateTimePickerEX1.Value.Date) + "&endtime=" + VarExtension.ToInt64(dateTimePickerEX2.Value.Date) + "&sn=" + RyWeb.WebDecode.Escape(TxtRdNum.Text) + "&name=" + RyWeb.WebDecode.Escape(TxtName.Text) + "&dform=" + RyWeb.WebDecode.Escape(CbbDform.Text) + "&lead=" + VarExtension.ToInt(DtLead.selectId) + "&weight=" + NumWeight.Value + "&personlist=" + RyWeb.WebDecode.Escape(DtPersonlist.selectId) + "&Des=" + RyWeb.WebDecode.Escape(TxtDes.Text);
+            string argCmd = "api=" + APIName + "&model_type=edit&id=" + selectId + "&isadd=" + IsAdd + "&starttime=" + dateTimePickerEX1.Value.Date.ToInt64() + "&endtime=" + dateTimePickerEX2.Value.Date.ToInt64() + "&sn=" + RyWeb.WebDecode.Escape(TxtRdNum.Text) + "&name=" + RyWeb.WebDecode.Escape(TxtName.Text) + "&dform=" + RyWeb.WebDecode.Escape(CbbDform.Text) + "&lead=" + DtLead.selectId.ToInt() + "&weight=" + NumWeight.Value + "&personlist=" + RyWeb.WebDecode.Escape(DtPersonlist.selectId) + "&Des=" + RyWeb.WebDecode.Escape(TxtDes.Text);
             PostResult postResult = API.PostUser(argCmd);
             if (postResult.IsOK)
             {

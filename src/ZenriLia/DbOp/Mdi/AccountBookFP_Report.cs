@@ -153,7 +153,7 @@ namespace ZenriLia.DbOp.Mdi
                             // the project counts as zero hours. It still gets a row.
                             if (pr2.IsOK)
                             {
-                                mon = ryCommon.VarExtension.ToDecimal(pr2.Get("datas", "0"));
+                                mon = pr2.Get("datas", "0").ToDecimal();
                             }
                             sum += mon;
                             nameMoney[sn] = mon;

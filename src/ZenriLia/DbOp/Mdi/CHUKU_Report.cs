@@ -79,7 +79,7 @@ namespace ZenriLia.DbOp.Mdi
                                 long dj = ((totalm * 10000 / rd["Count"].ToInt64()) * 100).ToInt64();
                                 if (rd["json"].ToString().Length > 0)
                                 {
-                                    var jarr = (Newtonsoft.Json.Linq.JArray)Newtonsoft.Json.Linq.JArray.Parse(rd["json"].ToString());
+                                    var jarr = Newtonsoft.Json.Linq.JArray.Parse(rd["json"].ToString());
                                     long sjc = 0;
                                     decimal zj2 = 0;
                                     for (int childi = 0; childi < jarr.Count; childi++)
@@ -200,7 +200,7 @@ namespace ZenriLia.DbOp.Mdi
                                         // the workshop slip.
                                         if (rd["json"].ToString().Length > 0)
                                         {
-                                            var jarr = (Newtonsoft.Json.Linq.JArray)Newtonsoft.Json.Linq.JArray.Parse(rd["json"].ToString());
+                                            var jarr = Newtonsoft.Json.Linq.JArray.Parse(rd["json"].ToString());
                                             for (int childi = 0; childi < jarr.Count; childi++)
                                             {
                                                 var childrd = jarr[childi];

@@ -350,8 +350,7 @@ namespace ZenriLia.DbOp.Mdi.Kaoqin
                         {
                             List<DeviceKQ_Item_Info> list = new List<DeviceKQ_Item_Info>();
 
-                            long num = max;
-                            int daysOfMonth = num.ToDateTime().AddDays(-1).Day;
+                            int daysOfMonth = max.ToDateTime().AddDays(-1).Day;
 
                             var data = res2.List;
                             bool isadded = false;
@@ -469,7 +468,7 @@ namespace ZenriLia.DbOp.Mdi.Kaoqin
                                 + GetKqArgs(list)
                                 + "&Des=" + RyWeb.WebDecode.Escape("");
 
-                            var res = API.PostUser(getUrl);//考勤
+                            API.PostUser(getUrl);//考勤
                         }
                     }
                 }
