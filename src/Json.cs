@@ -291,17 +291,17 @@ public class Json
     /// 修改json字段的值
     /// </summary>
     /// <param name="name">json字段</param>
-    /// <param name="defvalue">值</param>
+    /// <param name="value">值</param>
     /// <returns></returns>
-    public void SetJsonValue(string name, decimal defvalue)
+    public void SetJsonValue(string name, decimal value)
     {
         if (jo[name] == null)
         {
-            Add(name, defvalue);
+            Add(name, value);
         }
         else
         {
-            jo[name] = defvalue;
+            jo[name] = value;
         }
     }
 
@@ -309,17 +309,17 @@ public class Json
     /// 修改json字段的值
     /// </summary>
     /// <param name="name">json字段</param>
-    /// <param name="defvalue">值</param>
+    /// <param name="value">值</param>
     /// <returns></returns>
-    public void SetJsonValue(string name, int defvalue)
+    public void SetJsonValue(string name, int value)
     {
         if (jo[name] == null)
         {
-            Add(name, defvalue);
+            Add(name, value);
         }
         else
         {
-            jo[name] = defvalue;
+            jo[name] = value;
         }
     }
 
@@ -327,17 +327,17 @@ public class Json
     /// 修改json字段的值
     /// </summary>
     /// <param name="name">json字段</param>
-    /// <param name="defvalue">值</param>
+    /// <param name="value">值</param>
     /// <returns></returns>
-    public void SetJsonValue(string name, string defvalue)
+    public void SetJsonValue(string name, string value)
     {
         if (jo[name] == null)
         {
-            Add(name, defvalue);
+            Add(name, value);
         }
         else
         {
-            jo[name] = defvalue;
+            jo[name] = value;
         }
     }
 
@@ -345,18 +345,18 @@ public class Json
     /// 修改json字段的值
     /// </summary>
     /// <param name="name">json字段</param>
-    /// <param name="defvalue">值</param>
+    /// <param name="value">值</param>
     /// <returns></returns>
-    public void SetJsonValue(string name, bool defvalue)
+    public void SetJsonValue(string name, bool value)
     {
         if (jo[name] == null)
         {
-            Add(name, defvalue);
+            Add(name, value);
         }
         else
         {
             // Stored as 1 or 0 to match Add and the bool reader, which accepts "1".
-            jo[name] = defvalue ? 1 : 0;
+            jo[name] = value ? 1 : 0;
         }
     }
 
@@ -364,17 +364,17 @@ public class Json
     /// 修改json字段的值
     /// </summary>
     /// <param name="name">json字段</param>
-    /// <param name="defvalue">值</param>
+    /// <param name="value">值</param>
     /// <returns></returns>
-    public void SetJsonValue(string name, JObject defvalue)
+    public void SetJsonValue(string name, JObject value)
     {
         if (jo[name] == null)
         {
-            Add(name, defvalue);
+            Add(name, value);
         }
         else
         {
-            jo[name] = defvalue;
+            jo[name] = value;
         }
     }
 
@@ -382,17 +382,17 @@ public class Json
     /// 修改json字段的值
     /// </summary>
     /// <param name="name">json字段</param>
-    /// <param name="defvalue">值</param>
+    /// <param name="value">值</param>
     /// <returns></returns>
-    public void SetJsonValue(string name, JArray defvalue)
+    public void SetJsonValue(string name, JArray value)
     {
         if (jo[name] == null)
         {
-            Add(name, defvalue);
+            Add(name, value);
         }
         else
         {
-            jo[name] = defvalue;
+            jo[name] = value;
         }
     }
 

@@ -81,19 +81,19 @@ namespace FennoNo
             fm.TopMost = true;
             // Centres over the application form that is active at call time; if none of the open
             // forms owns that window, screen centring is used.
-            var hand = WinAPI.User32.GetActiveWindow();
-            bool findf = false;
+            var activeWindow = WinAPI.User32.GetActiveWindow();
+            bool found = false;
             for (int i = 0; i < Application.OpenForms.Count; i++)
             {
-                if (Application.OpenForms[i].Handle == hand)
+                if (Application.OpenForms[i].Handle == activeWindow)
                 {
-                    var F = Application.OpenForms[i];
+                    var owner = Application.OpenForms[i];
                     // Centre offsets: a 400-wide form under a 200-wide box gives Left plus 100.
-                    fm.Location = new Point(F.Left + (F.Width - fm.Width) / 2, F.Top + (F.Height - fm.Height) / 2);
-                    findf = true;
+                    fm.Location = new Point(owner.Left + (owner.Width - fm.Width) / 2, owner.Top + (owner.Height - fm.Height) / 2);
+                    found = true;
                 }
             }
-            if (!findf)
+            if (!found)
             {
                 fm.StartPosition = FormStartPosition.CenterScreen;
             }

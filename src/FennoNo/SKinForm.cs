@@ -100,11 +100,11 @@ namespace FennoNo
         public static void ShowInCenter(Form CurForm, Form parent)
         {
             CurForm.StartPosition = FormStartPosition.Manual;
-            var Fscreen = Screen.FromControl(CurForm);
+            var screen = Screen.FromControl(CurForm);
             if (parent == null)
             {
-                CurForm.Location = new System.Drawing.Point(Fscreen.WorkingArea.X + (Fscreen.WorkingArea.Width - CurForm.Width) / 2,
-                                                            Fscreen.WorkingArea.Y + (Fscreen.WorkingArea.Height - CurForm.Height) / 2);
+                CurForm.Location = new System.Drawing.Point(screen.WorkingArea.X + (screen.WorkingArea.Width - CurForm.Width) / 2,
+                                                            screen.WorkingArea.Y + (screen.WorkingArea.Height - CurForm.Height) / 2);
             }
             else
             {
@@ -113,15 +113,15 @@ namespace FennoNo
                 var top = parent.Top + (parent.Height - CurForm.Height) / 2;
                 // The form is pushed back only when it runs past the right or bottom edge; the
                 // left and top edges are not clamped.
-                if (left + CurForm.Width > Fscreen.WorkingArea.X + Fscreen.WorkingArea.Width)
+                if (left + CurForm.Width > screen.WorkingArea.X + screen.WorkingArea.Width)
                 {
                     // For example, a work area of 1920 wide with a 600-wide form and left at 1500
                     // gives left 1320.
-                    left = Fscreen.WorkingArea.X + Fscreen.WorkingArea.Width - CurForm.Width;
+                    left = screen.WorkingArea.X + screen.WorkingArea.Width - CurForm.Width;
                 }
-                if (top + CurForm.Height > Fscreen.WorkingArea.Y + Fscreen.WorkingArea.Height)
+                if (top + CurForm.Height > screen.WorkingArea.Y + screen.WorkingArea.Height)
                 {
-                    top = Fscreen.WorkingArea.Y + Fscreen.WorkingArea.Height - CurForm.Height;
+                    top = screen.WorkingArea.Y + screen.WorkingArea.Height - CurForm.Height;
                 }
                 CurForm.Location = new System.Drawing.Point(left, top);
             }
@@ -173,14 +173,14 @@ namespace FennoNo
         /// </summary>
         public static void ShowFormOne(Form parent, Type type, string[] arg)
         {
-            FormCollection oforms = Application.OpenForms;
-            for (int i = 0; i < oforms.Count; i++)
+            FormCollection openForms = Application.OpenForms;
+            for (int i = 0; i < openForms.Count; i++)
             {
-                if (oforms[i].GetType() == type)
+                if (openForms[i].GetType() == type)
                 {
-                    if (oforms[i] is SKinForm)
+                    if (openForms[i] is SKinForm)
                     {
-                        SKinForm tempForm = (SKinForm)oforms[i];
+                        SKinForm tempForm = (SKinForm)openForms[i];
                         tempForm.ShowInCenter(parent);
                         tempForm.ActiveSkinForm();
                         tempForm.Show();
@@ -188,7 +188,7 @@ namespace FennoNo
                     }
                     else
                     {
-                        oforms[i].Show();
+                        openForms[i].Show();
                         return;
                     }
 

@@ -6,13 +6,13 @@ using System.Windows.Forms;
 namespace ZenriLia.Config
 {
     /// <summary>
-    /// 设备名称查询API
+    /// 部门名称查询API
     /// </summary>
     public class DidAPI
     {
         /// <summary>
-        /// Shared across all callers and filled on first lookup per device id; entries stay until
-        /// ClearCache is called, so renamed devices show old names until then.
+        /// Shared across all callers and filled on first lookup per department id; entries stay
+        /// until ClearCache is called, so renamed departments show old names until then.
         /// </summary>
         private static readonly Hashtable DidCache = new Hashtable();
 
@@ -22,7 +22,7 @@ namespace ZenriLia.Config
         public static void ClearCache() { DidCache.Clear(); }
 
         /// <summary>
-        /// 获得设备名称
+        /// 获得部门名称
         /// </summary>
         /// <param name="did"></param>
         /// <returns></returns>
@@ -34,7 +34,7 @@ namespace ZenriLia.Config
             return info.Name;
         }
         /// <summary>
-        /// 获得设备相关参数
+        /// 获得部门相关参数
         /// </summary>
         /// <param name="did"></param>
         /// <returns></returns>

@@ -177,7 +177,7 @@ namespace ZenriLia.DbOp
             this.Name = "FrmAddMonthYuce";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "添加金额预测";
-            this.Load += new System.EventHandler(this.FrmAddYearYuce_Load);
+            this.Load += new System.EventHandler(this.FrmAddMonthYuce_Load);
             ((System.ComponentModel.ISupportInitialize)(this.LvView)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();

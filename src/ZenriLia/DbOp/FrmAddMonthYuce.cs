@@ -57,21 +57,21 @@ namespace ZenriLia.DbOp
             this.selectId = id;
             // Clearing here drops unsaved edits whenever the month changes.
             LvView.ClearObjects();
-            string ajson = "api=RDView&model_type=getlist&getall=1";
-            var result = API.PostUser(ajson);
+            string args = "api=RDView&model_type=getlist&getall=1";
+            var result = API.PostUser(args);
             if (result.IsOK == false)
             {
                 MessageBox.Show(result.ResultText, "错误代码:" + result.Result.ToString(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
-            ajson = "api=MonthYuce&model_type=getlist&getall=1&year=" + dt.Year.ToString() + "&month=" + dt.Month.ToString();
+            args = "api=MonthYuce&model_type=getlist&getall=1&year=" + dt.Year.ToString() + "&month=" + dt.Month.ToString();
             Json json = new Json();
-            var rtest = API.PostUser(ajson);
+            var saved = API.PostUser(args);
             // If the saved amounts can't be read, the empty Json stays in place and every project
             // loads with 0. Only a failed project list stops the load.
-            if (rtest.IsOK)
+            if (saved.IsOK)
             {
-                DataTable dk = rtest.List;
+                DataTable dk = saved.List;
                 if (dk.Rows.Count > 0)
                 {
                     // Only the first returned row's Json is used.
@@ -140,28 +140,28 @@ namespace ZenriLia.DbOp
         {
             Newtonsoft.Json.Linq.JObject jo = new Newtonsoft.Json.Linq.JObject();
             IList l1 = LvView.ObjectsList;
-            string userSN = "";
+            string rdList = "";
             for (int i = 0; i < l1.Count; i++)
             {
                 MonthYuce_Info2 s2 = (MonthYuce_Info2)l1[i];
-                userSN += s2.RDSN + "|";
+                rdList += s2.RDSN + "|";
                 // Inverse of the load scaling: 123.45 is sent as 12345.
                 jo.Add("money_" + s2.RDSN, (s2.Money * 100).ToInt64());
             }
             // Holds each listed SN followed by "|", e.g. "A|B|". It is empty when no projects are
             // listed.
-            jo.Add("rd_list", userSN);
+            jo.Add("rd_list", rdList);
             return jo.ToString();
         }
 
         private void BtnOK_Click(object sender, EventArgs e)
         {
-            string ajson = "api=" + APIName + "&model_type=edit&id=" + selectId + "&isadd=" + IsAdd.ToString()
+            string args = "api=" + APIName + "&model_type=edit&id=" + selectId + "&isadd=" + IsAdd.ToString()
             + "&Year=" + dateTimePicker1.Value.Year.ToString()
             + "&Month=" + dateTimePicker1.Value.Month.ToString()
             + "&Json=" + WebDecode.Escape(GetJson()) + "&Des=" + WebDecode.Escape(TxtDes.Text);
 
-            var result = API.PostUser(ajson);
+            var result = API.PostUser(args);
             if (result.IsOK == false)
             {
                 API.ErrorJson(result);
@@ -171,7 +171,7 @@ namespace ZenriLia.DbOp
             DialogResult = DialogResult.OK;
         }
 
-        private void FrmAddYearYuce_Load(object sender, EventArgs e)
+        private void FrmAddMonthYuce_Load(object sender, EventArgs e)
         {
 
         }

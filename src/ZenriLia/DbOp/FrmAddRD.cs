@@ -86,8 +86,8 @@ namespace ZenriLia.DbOp
                     DtLead.selectId = dataRow["lead"].ToString();
                     DtLead.Text = API.GetPerson(dataRow["lead"].ToInt()).Name;
                     NumWeight.Value = dataRow["weight"].ToDecimal();
-                    // Raw id list in the ";id;id;" form that DtUsers_OnSelected builds; Text shows
-                    // the names.
+                    // Raw id list in the ";id;id;" form that DtPersonlist_OnSelected builds; Text
+                    // shows the names.
                     DtPersonlist.selectId = dataRow["personlist"].ToString();
                     DtPersonlist.Text = API.GetPersonNameList(dataRow["personlist"].ToString());
                     TxtDes.Text = dataRow["Des"].ToString();
@@ -146,7 +146,7 @@ namespace ZenriLia.DbOp
             frmPersonView.Dispose();
         }
 
-        private void DtUsers_OnSelected(object sender, EventArgs e)
+        private void DtPersonlist_OnSelected(object sender, EventArgs e)
         {
             FrmPersonView frmPersonView = new FrmPersonView();
             // Mode 2 is read back through SelectedList, mode 1 above through SelectedItem.
@@ -155,17 +155,17 @@ namespace ZenriLia.DbOp
             {
                 // Ids are wrapped in separators: picking ids 3 and 7 gives ";3;7;" and names "A;B"
                 // after the trim. An empty pick gives ";" and an empty name text.
-                string text = ";";
-                string text2 = ";";
+                string ids = ";";
+                string names = ";";
                 for (int i = 0; i < frmPersonView.SelectedList.Count; i++)
                 {
                     PersonInfo personInfo = frmPersonView.SelectedList[i];
-                    text = text + personInfo.Id + ";";
-                    text2 = text2 + personInfo.Name + ";";
+                    ids = ids + personInfo.Id + ";";
+                    names = names + personInfo.Name + ";";
                 }
 
-                DtPersonlist.selectId = text;
-                DtPersonlist.Text = text2.Trim(';');
+                DtPersonlist.selectId = ids;
+                DtPersonlist.Text = names.Trim(';');
             }
 
             frmPersonView.Dispose();
@@ -351,7 +351,7 @@ namespace ZenriLia.DbOp
             DtPersonlist.SelectName = "";
             DtPersonlist.Size = new System.Drawing.Size(391, 24);
             DtPersonlist.TabIndex = 13;
-            DtPersonlist.OnSelected += new System.EventHandler(DtUsers_OnSelected);
+            DtPersonlist.OnSelected += new System.EventHandler(DtPersonlist_OnSelected);
             // 
             // label7
             // 

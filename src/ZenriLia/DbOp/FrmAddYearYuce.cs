@@ -110,14 +110,14 @@ namespace ZenriLia.DbOp
                             // One request per month, covering the first of that month up to the
                             // first of the next. For December of 2022 that is 2022-12-01 to
                             // 2023-01-01, because AddMonths rolls into the next year.
-                            PostResult iii = API.PostUser("api=CLTotalMoney&starttime="
+                            PostResult clResult = API.PostUser("api=CLTotalMoney&starttime="
                             + new DateTime(year, i + 1, 1).ToInt64().ToString() + "&endtime=" + new DateTime(year, i + 1, 1).AddMonths(1).ToInt64().ToString());
-                            if (iii.IsOK)
+                            if (clResult.IsOK)
                             {
                                 // A failed request leaves the month's issued amount at 0, which
                                 // the comparison column then shows as not matching any nonzero
                                 // entry.
-                                CLObtainMoney = iii.Get("datas", 0L) / 100M;
+                                CLObtainMoney = clResult.Get("datas", 0L) / 100M;
                             }
                             jl.Add(new MonthYuce_Info() { Month = i + 1, Money = 0m, CLTotalMoney = CLObtainMoney });
                         }
@@ -130,12 +130,12 @@ namespace ZenriLia.DbOp
                         for (int i = 0; i < 12; i++)
                         {
                             decimal CLObtainMoney = 0m;
-                            PostResult iii = API.PostUser("api=CLTotalMoney&starttime="
+                            PostResult clResult = API.PostUser("api=CLTotalMoney&starttime="
                                 + new DateTime(year, i + 1, 1).ToInt64().ToString()
                                 + "&endtime=" + new DateTime(year, i + 1, 1).AddMonths(1).ToInt64().ToString());
-                            if (iii.IsOK)
+                            if (clResult.IsOK)
                             {
-                                CLObtainMoney = iii.Get("datas", 0L) / 100M;
+                                CLObtainMoney = clResult.Get("datas", 0L) / 100M;
                             }
                             string one = ja["money_" + (i + 1).ToString()]?.ToString();
                             long iMoney = one.ToInt64();
@@ -228,11 +228,11 @@ namespace ZenriLia.DbOp
                 for (int i = 0; i < 12; i++)
                 {
                     decimal CLObtainMoney = 0m;
-                    PostResult iii = API.PostUser("api=CLTotalMoney&starttime="
+                    PostResult clResult = API.PostUser("api=CLTotalMoney&starttime="
                     + new DateTime(year, i + 1, 1).ToInt64().ToString() + "&endtime=" + new DateTime(year, i + 1, 1).AddMonths(1).ToInt64().ToString());
-                    if (iii.IsOK)
+                    if (clResult.IsOK)
                     {
-                        CLObtainMoney = iii.Get("datas", 0L) / 100M;
+                        CLObtainMoney = clResult.Get("datas", 0L) / 100M;
                     }
                     jl.Add(new MonthYuce_Info() { Month = i + 1, Money = 0m,CLTotalMoney= CLObtainMoney });
                 }

@@ -52,8 +52,8 @@ namespace ZenriLia.DbOp
             }
             DateTime day = this.DtDay.Value.Date;
             int personId = person["id"].ToInt();
-            string month = "&personId=" + personId + "&year=" + day.Year + "&month=" + day.Month;
-            PostResult result = API.PostUser("api=KqView&model_type=getlist&getall=1" + month);
+            string monthKeys = "&personId=" + personId + "&year=" + day.Year + "&month=" + day.Month;
+            PostResult result = API.PostUser("api=KqView&model_type=getlist&getall=1" + monthKeys);
             if (!result.IsOK)
             {
                 API.ErrorJson(result);
@@ -87,7 +87,7 @@ namespace ZenriLia.DbOp
             {
                 return;
             }
-            result = API.PostUser("api=KqView&model_type=edit" + month + FrmAutoCreateDeviceKQ.GetKqArgs(days) + "&Des=");
+            result = API.PostUser("api=KqView&model_type=edit" + monthKeys + FrmAutoCreateDeviceKQ.GetKqArgs(days) + "&Des=");
             if (!result.IsOK)
             {
                 API.ErrorJson(result);

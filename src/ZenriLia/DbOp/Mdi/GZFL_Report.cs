@@ -27,8 +27,8 @@ namespace ZenriLia.DbOp.Mdi
 			{
 				DateTime dt = new DateTime(ReportDt.Year, ReportDt.Month, 1);
 
-				PostResult result = API.PostUser("api=WageView&model_type=getlist&getall=1&year=" + dt.Year + "&month=" + dt.Month + "");
-				PostResult result2 = API.PostUser("api=PersonView&model_type=getlist&getall=1");
+				PostResult wageResult = API.PostUser("api=WageView&model_type=getlist&getall=1&year=" + dt.Year + "&month=" + dt.Month + "");
+				PostResult personResult = API.PostUser("api=PersonView&model_type=getlist&getall=1");
 				var rdList = API.GetRDList();
 
 				int w = 70;
@@ -75,23 +75,23 @@ namespace ZenriLia.DbOp.Mdi
 				table += "\n"
 + "\t\t</tr>";
 
-				if (result.IsOK && result2.IsOK)
+				if (wageResult.IsOK && personResult.IsOK)
 				{
-					DataTable dtD = result2.List;
+					DataTable personTable = personResult.List;
 					decimal glTotal = 0;
 					decimal xsTotal = 0;
 					decimal scTotal = 0;
 					decimal zzTotal = 0;
 
-					DataTable dt2310 = result.List;
-					for (int i = 0; i < dt2310.Rows.Count; i++)
+					DataTable wageTable = wageResult.List;
+					for (int i = 0; i < wageTable.Rows.Count; i++)
 					{
-						DataRow row = dt2310.Rows[i];
+						DataRow row = wageTable.Rows[i];
 						int personId = row["personid"].ToInt();
 						// 查询对应的ID
-						for (int j = 0; j < dtD.Rows.Count; j++)
+						for (int j = 0; j < personTable.Rows.Count; j++)
 						{
-							DataRow rowD = dtD.Rows[j];
+							DataRow rowD = personTable.Rows[j];
 							if (rowD["id"].ToInt() == personId)
 							{
 								// 得到的DID比较
@@ -132,10 +132,10 @@ namespace ZenriLia.DbOp.Mdi
 
 
 					decimal yfTotal = 0;
-					PostResult result3 = API.PostUser("api=GetYFMoney&year=" + dt.Year + "&month=" + dt.Month + "");
-					if (result3.IsOK)
+					PostResult yfResult = API.PostUser("api=GetYFMoney&year=" + dt.Year + "&month=" + dt.Month + "");
+					if (yfResult.IsOK)
 					{
-						JArray array = JArray.Parse(result3.Get("datas", ""));
+						JArray array = JArray.Parse(yfResult.Get("datas", ""));
 						for (int i = 0; i < array.Count; i++)
 						{
 							JToken token = array[i];

@@ -29,7 +29,7 @@ namespace ZenriLia.DbOp.Mdi
 
 				PostResult rt = API.PostUser("api=RDView&model_type=getlist&name=&getall=1");
 				List<string> rds = new List<string>();
-				List<string> rdsn = new List<string>();
+				List<string> rdNames = new List<string>();
 
 				API.GetAllPersons();
 
@@ -39,55 +39,55 @@ namespace ZenriLia.DbOp.Mdi
 					for (int i = 0; i < dt.Rows.Count; i++)
 					{
 						DataRow dr = dt.Rows[i];
-						DateTime done = dr["starttime"].ToInt64().ToDateTime();
+						DateTime rdStart = dr["starttime"].ToInt64().ToDateTime();
 						// One day is added so the project's last day counts as active.
-						DateTime denn = dr["endtime"].ToInt64().ToDateTime().AddDays(1);
+						DateTime rdEnd = dr["endtime"].ToInt64().ToDateTime().AddDays(1);
 						// Only projects that API.IsIn places within the month become columns. rds
-						// and rdsn stay index-aligned, so the code, name and column order always
+						// and rdNames stay index-aligned, so the code, name and column order always
 						// match.
-						if (API.IsIn(sttm, endtm, done, denn))
+						if (API.IsIn(sttm, endtm, rdStart, rdEnd))
 						{
 							rds.Add(dr["SN"].ToString());
-							rdsn.Add(dr["Name"].ToString());
+							rdNames.Add(dr["Name"].ToString());
 						}
 					}
 				}
 
-				int headx = 0;
+				int tableWidth = 0;
 				// This equals the table's column count: 5 fixed columns, plus 4 + n for each of
 				// the two allocation groups, plus 1 remark column. For example, with 3 projects
 				// that is 14 + 6 = 20.
-				int heady = 7 + 7 + rds.Count * 2;
+				int colCount = 7 + 7 + rds.Count * 2;
 				int wid = 0;
 
 				string html = "";
 				html += "\n		<tr>";
 				wid = 55;
 				html += RyHtml.GetTableTdByRow(wid, "序号", 3, Color.Black, Color.White);
-				headx += wid;
+				tableWidth += wid;
 				wid = 100;
 				html += RyHtml.GetTableTdByRow(wid, "姓名", 3, Color.Black, Color.White);
-				headx += wid;
+				tableWidth += wid;
 				wid = 250;
 				html += RyHtml.GetTableTdByRow(wid, "身份证号码", 3, Color.Black, Color.White);
-				headx += wid;
+				tableWidth += wid;
 				wid = 100;
 				html += RyHtml.GetTableTdByRow(wid, "岗位", 3, Color.Black, Color.White);
-				headx += wid;
+				tableWidth += wid;
 				wid = 100;
 				html += RyHtml.GetTableTdByRow(wid, "出勤天数", 3, Color.Black, Color.White);
-				headx += wid;
+				tableWidth += wid;
 				// 440 is the sum of the group's fixed sub-columns (120 + 200 + 120). Each active
 				// project adds one column of width w1.
 				wid = 440 + rds.Count * w1;
 				html += RyHtml.GetTableTdByCol(wid, "工时分配", 4 + rds.Count, Color.Black, Color.White);
-				headx += wid;
+				tableWidth += wid;
 				wid = 440 + rds.Count * w1;
 				html += RyHtml.GetTableTdByCol(wid, "费用分配", 4 + rds.Count, Color.Black, Color.White);
-				headx += wid;
+				tableWidth += wid;
 				wid = 100;
 				html += RyHtml.GetTableTdByRow(100, "备注", 3, Color.Black, Color.White);
-				headx += wid;
+				tableWidth += wid;
 				html += "\n		</tr>";
 				html += "\n		<tr>";
 				html += RyHtml.GetTableTdByRow(120, "本月实际工时", 2, Color.Black, Color.White);
@@ -102,15 +102,15 @@ namespace ZenriLia.DbOp.Mdi
 				html += "\n		<tr>";
 				html += RyHtml.GetTableTd(120, "研发活动", Color.Black, Color.White);
 				html += RyHtml.GetTableTd(80, "比例", Color.Black, Color.White);
-				for (int i = 0; i < rdsn.Count; i++)
+				for (int i = 0; i < rdNames.Count; i++)
 				{
-					html += RyHtml.GetTableTd(w1, rdsn[i], Color.Black, Color.White);
+					html += RyHtml.GetTableTd(w1, rdNames[i], Color.Black, Color.White);
 				}
 				html += RyHtml.GetTableTd(120, "研发活动", Color.Black, Color.White);
 				html += RyHtml.GetTableTd(80, "比例", Color.Black, Color.White);
-				for (int i = 0; i < rdsn.Count; i++)
+				for (int i = 0; i < rdNames.Count; i++)
 				{
-					html += RyHtml.GetTableTd(w1, rdsn[i], Color.Black, Color.White);
+					html += RyHtml.GetTableTd(w1, rdNames[i], Color.Black, Color.White);
 				}
 				html += "\n		</tr>";
 
@@ -283,7 +283,7 @@ namespace ZenriLia.DbOp.Mdi
 				// The title and table opening are prepended only once every row is built. The
 				// header and width values were settled earlier, when the header rows were laid
 				// out.
-				html = RyHtml.GetTableHead("研发部门工时汇总登记工资费用分配表（" + sttm.ToString("yyyy年MM月") + "）", heady, headx + "px") + "\n" + html;
+				html = RyHtml.GetTableHead("研发部门工时汇总登记工资费用分配表（" + sttm.ToString("yyyy年MM月") + "）", colCount, tableWidth + "px") + "\n" + html;
 				html += RyHtml.GetTableFoot();
 
 				return html;

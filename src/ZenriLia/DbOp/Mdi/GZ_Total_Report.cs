@@ -73,13 +73,13 @@ namespace ZenriLia.DbOp.Mdi
 
 				if (result.IsOK)
 				{
-					DataTable dt2310 = result.List;
+					DataTable personTable = result.List;
 
 					int xh = 0;
 
-					for (int j = 0; j < dt2310.Rows.Count; j++)
+					for (int j = 0; j < personTable.Rows.Count; j++)
 					{
-						DataRow rowD = dt2310.Rows[j];
+						DataRow rowD = personTable.Rows[j];
 						xh++;
 						table += "\n"
 						+ "\t\t<tr>";
@@ -89,10 +89,10 @@ namespace ZenriLia.DbOp.Mdi
 
 						// Wages are requested separately for every person, so the number of
 						// requests grows with the number of people.
-						PostResult result2 = API.PostUser("api=PersonWage&year=" + dt.Year + "&personId=" + rowD["id"].ToInt() + "");
-						if (result2.IsOK)
+						PostResult wageResult = API.PostUser("api=PersonWage&year=" + dt.Year + "&personId=" + rowD["id"].ToInt() + "");
+						if (wageResult.IsOK)
 						{
-							DataTable dt23 = result2.List;
+							DataTable wageTable = wageResult.List;
 
 							for (int i = 0; i < 12; i++)
 							{
@@ -100,9 +100,9 @@ namespace ZenriLia.DbOp.Mdi
 								// Select is only run when the result has rows. When a month has no
 								// record, three blank cells keep the later months lined up under
 								// their headings.
-								if (dt23.Rows.Count > 0)
+								if (wageTable.Rows.Count > 0)
 								{
-									rows = dt23.Select("Month=" + (i + 1) + "");
+									rows = wageTable.Select("Month=" + (i + 1) + "");
 								}
 
 								if (rows != null && rows.Length > 0)

@@ -40,11 +40,11 @@ namespace ZenriLia.DbOp.Mdi.Company
                 if (dt.Rows.Count > 0)
                 {
                     var r = dt.Rows[0];
-                    Func(ref html, "公司名称", r["name"].ToString());
-                    Func(ref html, "公司地址", r["companyAddr"].ToString());
-                    Func(ref html, "统一社会信用代码", r["USCC"].ToString());
-                    Func(ref html, "所属行业", r["Industry"].ToString());
-                    Func(ref html, "注册资金", r["RegMoney"].ToString());
+                    AddRow(ref html, "公司名称", r["name"].ToString());
+                    AddRow(ref html, "公司地址", r["companyAddr"].ToString());
+                    AddRow(ref html, "统一社会信用代码", r["USCC"].ToString());
+                    AddRow(ref html, "所属行业", r["Industry"].ToString());
+                    AddRow(ref html, "注册资金", r["RegMoney"].ToString());
                 }
                 html += "</table>";
             }
@@ -54,7 +54,7 @@ namespace ZenriLia.DbOp.Mdi.Company
         /// <summary>
         /// Both cells are HTML-encoded, so markup characters in company fields display as text.
         /// </summary>
-        private static void Func(ref string html,string name,string value)
+        private static void AddRow(ref string html,string name,string value)
         {
             html += "<tr>";
             html += "<td>" + HttpUtility.HtmlEncode(name) + "</td>";

@@ -220,7 +220,7 @@ namespace ZenriLia.DbOp.Mdi.Kaoqin
         {
             //统计数据
             //统计总工作天数 2道工序的工作天数
-            int totaltime = 0;
+            int totaldays = 0;
             //统计总工作小时
             int totalhours = 0;
             int rd_days = 0;
@@ -230,7 +230,7 @@ namespace ZenriLia.DbOp.Mdi.Kaoqin
                 var item = list[j];
                 // A day counts once even when both shifts have hours.
                 if (item.GZ1_Hours > 0 || item.GZ2_Hours > 0)
-                    totaltime++;
+                    totaldays++;
                 if (item.GZ1_Hours > 0 || item.GZ2_Hours > 0)
                     totalhours += item.GZ1_Hours + item.GZ2_Hours;
                 if (item.GZ1_RD.Length > 0 || item.GZ2_RD.Length > 0)
@@ -246,7 +246,7 @@ namespace ZenriLia.DbOp.Mdi.Kaoqin
             }
             return "&kq_json=" + RyWeb.WebDecode.Escape( GetJson(list))
                 + "&rd_json=" + RyWeb.WebDecode.Escape(GetRdJson(list))
-                + "&work_days=" + totaltime+"&work_hours="+ totalhours
+                + "&work_days=" + totaldays+"&work_hours="+ totalhours
                 + "&yf_days=" + rd_days + "&yf_hours=" + rd_hours;
         }
 
@@ -278,8 +278,8 @@ namespace ZenriLia.DbOp.Mdi.Kaoqin
                 set_mode = 2;
             Thread td = new Thread(() =>
             {
-                var res1 = API.PostUser("api=DevicesView&model_type=getlist&getall=1");
-                if (!res1.IsOK)
+                var deviceResult = API.PostUser("api=DevicesView&model_type=getlist&getall=1");
+                if (!deviceResult.IsOK)
                 {
                     InvokeIfOpen(new Action(() =>
                     {
@@ -288,7 +288,7 @@ namespace ZenriLia.DbOp.Mdi.Kaoqin
                     End();
                     return;
                 }
-                var device_data = res1.List;
+                var device_data = deviceResult.List;
                 InvokeIfOpen(new Action(() =>
                 {
                     // Devices × 12. index is bumped for every device and month before any skip, so
@@ -308,15 +308,15 @@ namespace ZenriLia.DbOp.Mdi.Kaoqin
 
                     string getUrl = "api=DeviceKqView&&model_type=getlist&getall=1&year=" + Year + "&month=" + m;
                     // Fetched once per month and shared by all devices in that month.
-                    var res2 = API.PostUser(getUrl);
+                    var kqResult = API.PostUser(getUrl);
 
                     getUrl = "api=DevicesZJ&&model_type=getlist&getall=1&year=" + Year + "&month=" + m;
-                    var res3 = API.PostUser(getUrl);
+                    var zjResult = API.PostUser(getUrl);
                     DataTable zjdata = null;
                     // If this request fails, zjdata stays null and YF_Percent stays 0 for stored
                     // records, so their R&D hours come out as 0.
-                    if (res3.IsOK)
-                        zjdata = res3.List;
+                    if (zjResult.IsOK)
+                        zjdata = zjResult.List;
 
                     for (int n = 0; n < device_data.Rows.Count; n++)
                     {
@@ -346,13 +346,13 @@ namespace ZenriLia.DbOp.Mdi.Kaoqin
                         int id = 0;
                         // If the stored-record request failed, nothing is generated or saved for
                         // this device and month.
-                        if (res2.IsOK)
+                        if (kqResult.IsOK)
                         {
                             List<DeviceKQ_Item_Info> list = new List<DeviceKQ_Item_Info>();
 
                             int daysOfMonth = max.ToDateTime().AddDays(-1).Day;
 
-                            var data = res2.List;
+                            var data = kqResult.List;
                             bool isadded = false;
                             if (data.Rows.Count > 0)
                             {
@@ -396,7 +396,7 @@ namespace ZenriLia.DbOp.Mdi.Kaoqin
                                 list.AddRange(LoadDays("", daysOfMonth, 1));
                             }
                             //生成数据
-                            var res4 = API.PostUser("api=RDView&model_type=getlist&name=&getall=1");
+                            var rdResult = API.PostUser("api=RDView&model_type=getlist&name=&getall=1");
                             // Every field except Day and YF_Percent is overwritten here, so values
                             // loaded from kq_json do not survive.
                             for (int j = 0; j < list.Count; j++)
@@ -413,9 +413,9 @@ namespace ZenriLia.DbOp.Mdi.Kaoqin
                                     string rdsn = "";
                                     string ws = "";
                                     double totalws = 0;
-                                    if (res4.IsOK)
+                                    if (rdResult.IsOK)
                                     {
-                                        var rd_dt = res4.List;
+                                        var rd_dt = rdResult.List;
                                         for (int k = 0; k < rd_dt.Rows.Count; k++)
                                         {
                                             var rd = rd_dt.Rows[k];
