@@ -71,18 +71,18 @@ namespace ZenriLia.DbOp
             // loads with 0. Only a failed project list stops the load.
             if (saved.IsOK)
             {
-                DataTable dk = saved.List;
-                if (dk.Rows.Count > 0)
+                DataTable savedTable = saved.List;
+                if (savedTable.Rows.Count > 0)
                 {
                     // Only the first returned row's Json is used.
-                    json = new Json(dk.Rows[0]["Json"].ToString());
+                    json = new Json(savedTable.Rows[0]["Json"].ToString());
                 }
             }
-            DataTable dt2 = result.List;
+            DataTable rdTable = result.List;
             List<MonthYuce_Info2> listInfo = new List<MonthYuce_Info2>();
-            for (int i = 0; i < dt2.Rows.Count; i++)
+            for (int i = 0; i < rdTable.Rows.Count; i++)
             {
-                DataRow dr = dt2.Rows[i];
+                DataRow dr = rdTable.Rows[i];
                 DateTime d1 = dr["starttime"].ToInt64().ToDateTime();
                 DateTime d2 = dr["endtime"].ToInt64().ToDateTime();
                 // The end is moved one day later so that the project's end day itself still counts
@@ -109,17 +109,17 @@ namespace ZenriLia.DbOp
         }
         void UpdateTime()
         {
-            IList l1 = LvView.ObjectsList;
+            IList rows = LvView.ObjectsList;
             decimal moneys = 0;
-            for (int i = 0; i < l1.Count; i++)
+            for (int i = 0; i < rows.Count; i++)
             {
-                MonthYuce_Info2 s2 = (MonthYuce_Info2)l1[i];
-                moneys += s2.Money;
+                MonthYuce_Info2 info = (MonthYuce_Info2)rows[i];
+                moneys += info.Money;
             }
             // Also sets the total on MonthYuce_Info at type level, not on this form.
             MonthYuce_Info.TotalMoney = moneys;
             LblTotalMoney.Text = moneys.ToNString("0.00") + "元";
-            LvView.RefreshObjects(l1);
+            LvView.RefreshObjects(rows);
         }
 
 
@@ -139,14 +139,14 @@ namespace ZenriLia.DbOp
         string GetJson()
         {
             Newtonsoft.Json.Linq.JObject jo = new Newtonsoft.Json.Linq.JObject();
-            IList l1 = LvView.ObjectsList;
+            IList rows = LvView.ObjectsList;
             string rdList = "";
-            for (int i = 0; i < l1.Count; i++)
+            for (int i = 0; i < rows.Count; i++)
             {
-                MonthYuce_Info2 s2 = (MonthYuce_Info2)l1[i];
-                rdList += s2.RDSN + "|";
+                MonthYuce_Info2 info = (MonthYuce_Info2)rows[i];
+                rdList += info.RDSN + "|";
                 // Inverse of the load scaling: 123.45 is sent as 12345.
-                jo.Add("money_" + s2.RDSN, (s2.Money * 100).ToInt64());
+                jo.Add("money_" + info.RDSN, (info.Money * 100).ToInt64());
             }
             // Holds each listed SN followed by "|", e.g. "A|B|". It is empty when no projects are
             // listed.
@@ -185,9 +185,9 @@ namespace ZenriLia.DbOp
     {
         public string RDSN { get; set; } = "";
         public string RDName { get; set; } = "";
-        decimal df = 0;
+        decimal money = 0;
 
-        public decimal Money { get => df; set => df = value; }
+        public decimal Money { get => money; set => money = value; }
         public int Year { get; set; } = 0;
         public int Month { get; set; } = 0;
     }
